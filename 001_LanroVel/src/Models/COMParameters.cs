@@ -623,7 +623,7 @@ namespace LanroVel.Models
                 ActualTimeSpanFullValue.Add("hour", hour);
                 ActualTimeSpanFullValue.Add("min", min);
                 ActualTimeSpanFullValue.Add("second", second);
-                return base.TotalTimeDesc;
+                return ActualTimeSpanFullValue;
             }
         }
         public override string[] TotalTimeUpTempDesc

@@ -462,7 +462,7 @@ namespace LanroVel.Utils
                             if ((float)loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Value1"] == -1002f)
                             {
                                 string.Concat("  ", T._("低电压"));
-                                font.Color = BaseColor.RED;
+                                font.Color = BaseColor.Red;
                             }
 
                             // The time cell is right-aligned (2) and only draws the group's left
