@@ -200,13 +200,13 @@ namespace LanroVel.Models
         public float MaxHumiValue { get; set; }
         public float MinHumiValue { get; set; }
         public float AverageHumiValue { get; set; }
-        public string MaxTemDSC { get { return MaxTemValue.ToString(Default.OneDecimalPoint); } }
-        public string MinTemDSC { get { return MinTemValue.ToString(Default.OneDecimalPoint); } }
-        public string AverageTemDSC { get { return AverageTemValue.ToString(Default.OneDecimalPoint); } }
-        public string MKTDSC { get { return MKTValue.ToString(Default.OneDecimalPoint); } }
-        public string MaxHumiDSC { get { return HumiText(MaxHumiValue); } }
-        public string MinHumiDSC { get { return HumiText(MinHumiValue); } }
-        public string AverageHumiDSC { get { return HumiText(AverageHumiValue); } }
+        public string MaxTemDSC { get { return Sensor1Text(MaxTemValue); } }
+        public string MinTemDSC { get { return Sensor1Text(MinTemValue); } }
+        public string AverageTemDSC { get { return Sensor1Text(AverageTemValue); } }
+        public string MKTDSC { get { return Sensor1Text(MKTValue); } }
+        public string MaxHumiDSC { get { return Sensor2Text(MaxHumiValue); } }
+        public string MinHumiDSC { get { return Sensor2Text(MinHumiValue); } }
+        public string AverageHumiDSC { get { return Sensor2Text(AverageHumiValue); } }
 
         public DateTime FirstTiggeredTempValue { get; set; }
         public DateTime FirstTiggeredHumiValue { get; set; }
@@ -253,9 +253,17 @@ namespace LanroVel.Models
             return time == Default.ZeroDateTime1 ? Default.NotApplicable : time.ToString(Default.DateTimeFormat);
         }
 
-        private string HumiText(float value)
+        // A value at an unused bound is one that no usable reading gave.
+        private string Sensor1Text(float value)
         {
-            return Sensor2AlarmAviable ? value.ToString(Default.OneDecimalPoint) : Default.NotApplicable;
+            bool none = value == Public.UnsedUpperSensor1(this) || value == Public.UnsedLowerSensor1(this);
+            return none ? Default.NotApplicable : value.ToString(Default.OneDecimalPoint);
+        }
+
+        private string Sensor2Text(float value)
+        {
+            bool none = !Sensor2AlarmAviable || value == Public.UnsedUpperSensor2(this) || value == Public.UnsedLowerSensor2(this);
+            return none ? Default.NotApplicable : value.ToString(Default.OneDecimalPoint);
         }
     }
 }

@@ -454,8 +454,7 @@ namespace LanroVel.Utils
             }
             else
             {
-                // This unit test reads MinHumiDSC, not AverageHumiDSC.
-                averageVlaue += " / " + LanroVelar.AverageHumiDSC + (LanroVelar.MinHumiDSC == Default.NotApplicable ? string.Empty : Public.Sensor2Unit);
+                averageVlaue += " / " + LanroVelar.AverageHumiDSC + (LanroVelar.AverageHumiDSC == Default.NotApplicable ? string.Empty : Public.Sensor2Unit);
             }
             sbTextContent.Append("\r\n" + formateParStr(T._("平均值"), averageVlaue));
 
