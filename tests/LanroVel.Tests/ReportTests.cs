@@ -17,6 +17,14 @@ namespace LanroVel.Tests
     // J5 to J8: the reports that the start writes
     public class ReportTests
     {
+        internal static HSSFWorkbook Workbook(string path)
+        {
+            using (Stream stream = File.OpenRead(path))
+            {
+                return new HSSFWorkbook(stream);
+            }
+        }
+
         private static string Txt(Parameters par)
         {
             return File.ReadAllText(Sets.Report(par, ".txt"), Encoding.GetEncoding("gb2312"));
@@ -89,11 +97,7 @@ namespace LanroVel.Tests
         {
             var par = Readings();
             par.UpperLimitTempValue[0] = 9;
-            HSSFWorkbook book;
-            using (Stream stream = File.OpenRead(Sets.Report(par, ".xls")))
-            {
-                book = new HSSFWorkbook(stream);
-            }
+            HSSFWorkbook book = Workbook(Sets.Report(par, ".xls"));
             var sheet = book.GetSheetAt(0);
 
             Assert.Equal(3, book.NumberOfSheets);
@@ -125,34 +129,30 @@ namespace LanroVel.Tests
             }
         }
 
-        private static HSSFWorkbook Excel(Parameters par, int parameterID)
+        /// <summary>Six hundred readings, which fill a PDF page, with a signature and an audit entry.</summary>
+        private static COMParameters Signed()
         {
-            string path = Path.GetTempFileName();
-            new ExportReport(parameterID).ExportExcel(par, path);
-            using (Stream stream = File.OpenRead(path))
+            var par = Sets.Make(65);
+            for (int i = 0; i < 600; i++)
             {
-                return new HSSFWorkbook(stream);
+                Sets.Add(par, 5f);
             }
+            par.EltType = true;
+            par.Signs.Add(new SignInfo { Index = 1, Username = "alice", Fullname = "Alice Li", Meaning = "审核", Time = Sets.Start });
+            par.Logs.Add(new UserLog { CreatedAt = Sets.Start, Username = "alice", Action = "签名", Details = "ok" });
+            return par;
         }
 
         [Fact]
         public void SetCarriesItsOwnWhenEltType()
         {
             RegistryProvider.SetValue("LanroVel", "EnableFDAModule", "True");
-            var par = Sets.Make(65);
-            Sets.Add(par, 5f);
-            par.EltType = true;
-            par.Signs.Add(new SignInfo { Index = 1, Username = "alice", Fullname = "Alice Li", Meaning = "审核", Time = Sets.Start });
-            par.Logs.Add(new UserLog { CreatedAt = Sets.Start, Username = "alice", Action = "签名", Details = "ok" });
-            HSSFWorkbook book;
-            using (Stream stream = File.OpenRead(Sets.Report(par, ".xls")))
-            {
-                book = new HSSFWorkbook(stream);
-            }
+            COMParameters par = Signed();
+            HSSFWorkbook book = ReportTests.Workbook(Sets.Report(par, ".xls"));
 
             Assert.Equal("Alice Li", book.GetSheetAt(1).GetRow(1).GetCell(2).StringCellValue);
             Assert.Equal("签名", book.GetSheetAt(2).GetRow(1).GetCell(2).StringCellValue);
-            Assert.True(new PdfReader(Sets.Report(par, ".pdf")).NumberOfPages >= 1);
+            Assert.Equal(2, new PdfReader(Sets.Report(par, ".pdf")).NumberOfPages);
         }
 
         [Fact]
@@ -176,7 +176,9 @@ namespace LanroVel.Tests
             var par = Sets.Make(65);
             Sets.Add(par, 5f);
 
-            HSSFWorkbook book = Excel(par, id);
+            string path = Path.GetTempFileName();
+            new ExportReport(id).ExportExcel(par, path);
+            HSSFWorkbook book = ReportTests.Workbook(path);
 
             var signs = book.GetSheetAt(1);
             Assert.Equal(3, signs.PhysicalNumberOfRows);
@@ -191,19 +193,12 @@ namespace LanroVel.Tests
         public void NoTablesWhenTheSettingIsOff()
         {
             RegistryProvider.SetValue("LanroVel", "EnableFDAModule", "False");
-            var par = Sets.Make(65);
-            Sets.Add(par, 5f);
-            par.EltType = true;
-            par.Signs.Add(new SignInfo { Index = 1, Username = "alice", Fullname = "Alice Li", Meaning = "审核", Time = Sets.Start });
-            par.Logs.Add(new UserLog { CreatedAt = Sets.Start, Username = "alice", Action = "签名", Details = "ok" });
-            HSSFWorkbook book;
-            using (Stream stream = File.OpenRead(Sets.Report(par, ".xls")))
-            {
-                book = new HSSFWorkbook(stream);
-            }
+            COMParameters par = Signed();
+            HSSFWorkbook book = ReportTests.Workbook(Sets.Report(par, ".xls"));
 
             Assert.Equal(0, book.GetSheetAt(1).PhysicalNumberOfRows);
             Assert.Equal(0, book.GetSheetAt(2).PhysicalNumberOfRows);
+            Assert.Equal(1, new PdfReader(Sets.Report(par, ".pdf")).NumberOfPages);
         }
     }
 }
