@@ -1,5 +1,7 @@
 using System;
+using System.Data;
 using System.Data.SQLite;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -90,6 +92,23 @@ namespace LanroVel.Tests
             }
             var reader = new PdfReader(Sets.Report(par, ".pdf"));
             Assert.Equal(3, reader.NumberOfPages);
+        }
+
+        [Fact]
+        public void PdfShowsEachReadingsWholeTime()
+        {
+            var mediLog = Sets.Make(65);
+            Sets.Add(mediLog, 5f);
+            foreach (COMParameters par in new[] { Readings(), mediLog })
+            {
+                var pdftotext = Process.Start(new ProcessStartInfo("pdftotext", "-layout \"" + Sets.Report(par, ".pdf") + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+                string text = pdftotext.StandardOutput.ReadToEnd();
+                pdftotext.WaitForExit();
+                foreach (DataRow row in par.RecordDT.Rows)
+                {
+                    Assert.Contains(((DateTime)row["Time"]).ToString("yyyy/MM/dd HH:mm:ss"), text);
+                }
+            }
         }
 
         [Fact]

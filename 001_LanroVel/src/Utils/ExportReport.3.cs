@@ -34,13 +34,14 @@ namespace LanroVel.Utils
         /// <summary>
         /// An A4 page holds the readings' header and exactly 100 rows of 7.7 points between its
         /// margins, so each block of 600 readings fills one page; the title sits in the top margin.
-        /// The font is the setting "PdfFontFile", by default one with Chinese glyphs.
+        /// The font is the setting "PdfFontFile", by default one with Chinese glyphs. The readings are
+        /// 3.5 points, so that a whole time fits on one line in the narrowest time column (6 of 96 units).
         /// </summary>
         public void ExportPdf(Parameters par, string path)
         {
             string fontFile = ConfigurationManager.AppSettings["PdfFontFile"] ?? "/usr/share/fonts/truetype/wqy/wqy-microhei.ttc,0";
             BaseFont baseFont = BaseFont.CreateFont(fontFile, BaseFont.IDENTITY_H, BaseFont.EMBEDDED);
-            Func<BaseColor, Font> font = color => new Font(baseFont, 5.5f, Font.NORMAL, color);
+            Func<BaseColor, Font> font = color => new Font(baseFont, 3.5f, Font.NORMAL, color);
             var document = new Document(PageSize.A4, 20, 20, 30, 30);
             using (var stream = new FileStream(path, FileMode.Create))
             {
