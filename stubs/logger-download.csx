@@ -5,9 +5,11 @@
 // IN.txt, a line each ("#" starts a comment); the model comes first:
 //   model 65 | serial HLP ML2 000123 | interval 600 | unit °C | upper 8 | lower 2
 //   humi 70 30                              (humidity upper and lower limit)
+//   sensor 温度+湿度(双传感器T+H)            (models 61, 62, 63, 80: a SensorTypeTempCollection text)
 //   2026-12-01 08:00:00, 5.1[, 60.2][, mark|pause]   (a reading; NC: sensor not connected)
 //   sign USER | FULL NAME | MEANING | TIME  and  log TIME | USER | ACTION | DETAILS
-// Signature or audit lines make the set carry its own (EltType).
+// Signature or audit lines make the set carry its own (EltType). A line it refuses ends it with
+// exit code 1 and no file written.
 using System.Globalization;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
@@ -17,6 +19,8 @@ using LanroVel.Models;
 var culture = CultureInfo.InvariantCulture;
 var par = new COMParameters();
 Func<string, float> reading = text => text == "NC" ? Default.ErrorValueSoftware : float.Parse(text, culture);
+// Under csharp a thrown exception ends only its statement, so a refused line exits here.
+Action<string> fail = message => { Console.Error.WriteLine(message); Environment.Exit(1); };
 foreach (string raw in File.ReadAllLines(Args[0]))
 {
     string line = raw.Trim();
@@ -46,9 +50,10 @@ foreach (string raw in File.ReadAllLines(Args[0]))
         case "serial":
             if (!par.SetSerialNum(value))
             {
-                throw new Exception("serial " + value + " does not fit model " + par.ModelValue);
+                fail("serial " + value + " does not fit model " + par.ModelValue);
             }
             break;
+        case "sensor": par.SetSensorType(value); break;
         case "interval": par.IntervalValue = int.Parse(value); break;
         case "unit": par.SetTempUnit(value); break;
         case "upper": par.UpperLimitTempValue[0] = float.Parse(value, culture); break;
@@ -65,7 +70,7 @@ foreach (string raw in File.ReadAllLines(Args[0]))
             par.EltType = true;
             par.Logs.Add(new UserLog { CreatedAt = DateTime.Parse(p[0], culture), Username = p[1], Action = p[2], Details = p[3] });
             break;
-        default: throw new Exception("unknown line: " + line);
+        default: fail("unknown line: " + line); break;
     }
 }
 using (Stream stream = File.Create(Args[1]))
