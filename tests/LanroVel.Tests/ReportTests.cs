@@ -112,6 +112,36 @@ namespace LanroVel.Tests
         }
 
         [Fact]
+        public void PdfKeepsThePauseColourAfterALowVoltageReading()
+        {
+            var par = Sets.Make(41);
+            Sets.Add(par, -1002f, 50f);
+            Sets.Add(par, 4f, 50f, pause: true);
+            Sets.Add(par, null, 50f);
+            string content = Encoding.ASCII.GetString(new PdfReader(Sets.Report(par, ".pdf")).GetPageContent(1));
+
+            Assert.Contains("1 0 0 rg", content); // the low-voltage reading: red
+            Assert.Contains("0.50196 0.50196 0.50196 rg", content); // the paused one: still grey
+        }
+
+        [Fact]
+        public void ExcelRowWithAnEmptyFirstValueKeepsItsColumns()
+        {
+            var par = Sets.Make(41);
+            par.IlluminationAviable = true;
+            Sets.Add(par, null, 50f);
+            Sets.Add(par, null, 60f, mark: true);
+            par.RecordDT.Rows[1]["Illumination"] = "1";
+            var sheet = Workbook(Sets.Report(par, ".xls")).GetSheetAt(0);
+
+            Assert.Equal("光照", sheet.GetRow(0).GetCell(4).StringCellValue);
+            Assert.Equal("", sheet.GetRow(1).GetCell(2).StringCellValue);
+            Assert.Equal(50.0, sheet.GetRow(1).GetCell(3).NumericCellValue);
+            Assert.Equal(60.0, sheet.GetRow(2).GetCell(3).NumericCellValue);
+            Assert.Equal("*", sheet.GetRow(2).GetCell(4).StringCellValue);
+        }
+
+        [Fact]
         public void ExcelHasARowForEachReading()
         {
             var par = Readings();

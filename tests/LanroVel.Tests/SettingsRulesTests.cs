@@ -153,6 +153,7 @@ namespace LanroVel.Tests
             Assert.False(par.SetSerialNum("EF512X345678"));
             Assert.False(par.SetSerialNum("EF61XX345678"));
             Assert.Equal("EF612X345678", par.SerialNum);
+            Assert.True(Sets.Make(39).SetSerialNum("EF512X345678")); // RC-4, as model 40
 
             var mediLog = Sets.Make(65);
             Assert.True(mediLog.SetSerialNum("HLP ML2 000123"));

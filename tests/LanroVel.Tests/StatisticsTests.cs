@@ -42,6 +42,21 @@ namespace LanroVel.Tests
         }
 
         [Fact]
+        public void ReadingWithoutHumidityStillCountsItsTemperature()
+        {
+            var par = Sets.Make(41);
+            Sets.Add(par, 5f, 50f);
+            Sets.Add(par, 7f);
+
+            Assert.True(par.CalculateParameters());
+
+            Assert.Equal(6f, par.AverageTemValue);
+            Assert.Equal(6.1f, par.MKTValue);
+            Assert.Equal(2 * 300, par.ReasonableTimeTempValue);
+            Assert.Equal(50f, par.AverageHumiValue);
+        }
+
+        [Fact]
         public void NoUsableReadingLeavesUnusedExtremesAndNoAlarm()
         {
             var par = Sets.Make(65);

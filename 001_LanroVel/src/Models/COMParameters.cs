@@ -478,6 +478,7 @@ namespace LanroVel.Models
             // string.
             switch (this.ModelValue)
             {
+                case 39:
                 case 40:
                     if (serial.Substring(0, 3) != "EF5") return false;
                     break;
@@ -1698,8 +1699,9 @@ namespace LanroVel.Models
                 {
 
                     // Each row has its own try, so one row with a missing or non-float cell does
-                    // not stop the run. Such a row counts as missing for both channels and leaves
-                    // all other totals unchanged.
+                    // not stop the run. A row whose Value1 is such a cell counts as missing for both
+                    // channels and leaves all other totals unchanged; a missing or non-float Value2
+                    // counts as a missing humidity reading only.
                     try
                     {
                         oktemp = true;
@@ -1761,7 +1763,7 @@ namespace LanroVel.Models
                         // extremes and averages are not updated.
                         if (this.Sensor2AlarmAviable)
                         {
-                            if ((float)dr["Value2"] > this.AlarmRangeMinHumi & (float)dr["Value2"] < this.AlarmRangeMaxHumi)
+                            if (dr["Value2"] is float && (float)dr["Value2"] > this.AlarmRangeMinHumi & (float)dr["Value2"] < this.AlarmRangeMaxHumi)
                             {
                                 AverHumi += (float)dr["Value2"];
                                 if ((float)dr["Value2"] > MaxHumi)
@@ -1818,8 +1820,9 @@ namespace LanroVel.Models
                     }
                 }
                 // The divisor is the number of readings that entered the sum. Rows that fell
-                // outside the range or threw while being read are excluded.
-                MKTTemp /= RecordDT.Rows.Count - numWithoutTemp;
+                // outside the range or threw while being read are excluded. With no such reading the
+                // sum stays 0, which the steps below turn into an MKT of 0, as for the average.
+                if (RecordDT.Rows.Count > numWithoutTemp) MKTTemp /= RecordDT.Rows.Count - numWithoutTemp;
                 MKTTemp = -Math.Log(MKTTemp);
                 // The constant 273.1 here must stay equal to the one used in the sum, or a set of
                 // constant readings would no longer map back to its own value.
@@ -1856,9 +1859,9 @@ namespace LanroVel.Models
                 {
                     MaxHumiValue = MaxHumi;
                     MinHumiValue = MinHumi;
-                    // For protocol 48 the humidity average is not recalculated and keeps its
-                    // earlier value.
-                    if (this.Sensor2AlarmAviable && this.ProtocolVersion != 48)
+                    // For protocol 48, or when no humidity reading was usable, the humidity average is
+                    // not recalculated and keeps its earlier value.
+                    if (this.Sensor2AlarmAviable && this.ProtocolVersion != 48 && RecordDT.Rows.Count > numWithoutHumi)
                     {
                         AverageHumiValue = (float)Math.Round((AverHumi / (RecordDT.Rows.Count - numWithoutHumi)), 1);
                     }

@@ -44,10 +44,10 @@ namespace LanroVel.Utils
         private HSSFRow DataTableExcel(Parameters loggerPar, HSSFSheet sheet, int rowIndex, DataRow row, HSSFCellStyle cellStylePause, HSSFCellStyle dateStylePause, HSSFCellStyle cellStyleUp, HSSFCellStyle dateStyleUp, HSSFCellStyle cellStyleNormal, HSSFCellStyle dateStyleNormal, HSSFCellStyle cellStyleDown, HSSFCellStyle dateStyleDown, HSSFCellStyle cellStyleMark, HSSFCellStyle dateStyleMark, ref HSSFRow hssfrow, int excelColumnIndex)
         {
             HSSFRow columnrow = hssfrow;
-            // These fresh styles are only kept when Value1 is DBNull and the row is not marked.
+            // The normal styles are only kept when Value1 is DBNull and the row is not marked.
             // Every other path replaces them with one of the passed-in styles.
-            HSSFCellStyle cellStyle = (HSSFCellStyle)new HSSFWorkbook().CreateCellStyle();
-            HSSFCellStyle dateStyle = (HSSFCellStyle)new HSSFWorkbook().CreateCellStyle();
+            HSSFCellStyle cellStyle = cellStyleNormal;
+            HSSFCellStyle dateStyle = dateStyleNormal;
             object sensor1Value = row[HeadData.Value1.ToString()];
             if (!(sensor1Value is DBNull))
             {
@@ -144,8 +144,8 @@ namespace LanroVel.Utils
 
             var hssfcell2 = (HSSFCell)hssfrow.CreateCell(excelColumnIndex);
             string date;
-            // A DBNull Value1 also prints "低电压" in the Time column. In that case no value cell is
-            // written, so excelColumnIndex is not advanced for it.
+            // A DBNull Value1 also prints "低电压" in the Time column. In that case its value cell is
+            // left empty.
             if (sensor1Value is DBNull)
             {
                 date = T._("低电压");
@@ -204,6 +204,13 @@ namespace LanroVel.Utils
                     hssfcell3.CellStyle = cellStyle;
                 }
             }
+            else
+            {
+                excelColumnIndex += 1;
+                var hssfcell3 = (HSSFCell)hssfrow.CreateCell(excelColumnIndex);
+                hssfcell3.SetCellValue(string.Empty);
+                hssfcell3.CellStyle = cellStyle;
+            }
 
             if (loggerPar.Sensor2AlarmAviable) //  有湿度
             {
@@ -217,12 +224,12 @@ namespace LanroVel.Utils
                         hssfcell3.SetCellValue(T._("暂停"));
                         hssfcell3.CellStyle = cellStyle;
                     }
-                    else if ((float)row[HeadData.Value1.ToString()] == -1001)
+                    else if (!(sensor1Value is DBNull) && (float)row[HeadData.Value1.ToString()] == -1001)
                     {
                         hssfcell3.SetCellValue(T._("USB"));
                         hssfcell3.CellStyle = cellStyle;
                     }
-                    else if ((float)row[HeadData.Value1.ToString()] == Consts.Default.ErrorValueSoftware)
+                    else if (!(sensor1Value is DBNull) && (float)row[HeadData.Value1.ToString()] == Consts.Default.ErrorValueSoftware)
                     {
                         hssfcell3.SetCellValue(T._("NC"));
                         hssfcell3.CellStyle = cellStyle;
@@ -666,14 +673,14 @@ namespace LanroVel.Utils
                 // Excel export.
                 sbTextContent.Append((dataRow[Consts.HeadData.Time.ToString()].ToString()).PadLeft(30, ' '));
                 string dataValue1 = string.Empty;
-                // A DBNull or error value prints "NC". A -1001 or -1002 value is printed as a
+                // A DBNull, error or USB (-1001) value prints "NC". A -1002 value is printed as a
                 // rounded number here.
                 if (dataRow[Consts.HeadData.Value1.ToString()] is DBNull)
                 {
                     dataValue1 = T._("NC");
                 }
                 else if ((float)dataRow[Consts.HeadData.Value1.ToString()] == Consts.Default.ErrorValueSoftware ||
-                    (float)dataRow[Consts.HeadData.Value1.ToString()] == Consts.Default.ErrorValueSoftware)
+                    (float)dataRow[Consts.HeadData.Value1.ToString()] == -1001)
                 {
                     dataValue1 = T._("NC");
                 }
@@ -691,7 +698,7 @@ namespace LanroVel.Utils
                         {
                             dataValue1 = T._("NC");
                         }
-                        else if ((float)dataRow["Value2"] == Consts.Default.ErrorValueSoftware || (float)dataRow["Value2"] == Consts.Default.ErrorValueSoftware)
+                        else if ((float)dataRow["Value2"] == Consts.Default.ErrorValueSoftware || (float)dataRow["Value2"] == -1001)
                         {
                             dataValue1 = T._("NC");
                         }

@@ -389,11 +389,11 @@ namespace LanroVel.Utils
                         if (((num4 + j) + (num2 * (k - 1))) < loggerPar.RecordDT.Rows.Count)
                         {
 
-                            // Font precedence: error, USB (-1001), pause and low-voltage (-1002)
-                            // readings are checked first. Then the no-alarm mode, then the
-                            // sensor-1 limits. Sensor 2 is checked only if sensor 1 is in range. A
-                            // mark overrides all of these.
-                            if (((float)loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Value1"] == Default.ErrorValueSoftware) || ((float)loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Value1"] == -1001f))
+                            // Font precedence: empty or error (both shown as NC), USB (-1001), pause
+                            // and low-voltage (-1002) readings are checked first. Then the no-alarm
+                            // mode, then the sensor-1 limits. Sensor 2 is checked only if sensor 1 is
+                            // in range. A mark overrides all of these.
+                            if (loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Value1"] is DBNull || ((float)loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Value1"] == Default.ErrorValueSoftware) || ((float)loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Value1"] == -1001f))
                             {
                                 font = fontPause;
                             }
@@ -459,10 +459,10 @@ namespace LanroVel.Utils
                             {
                                 font = fontMark;
                             }
-                            if ((float)loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Value1"] == -1002f)
+                            if (!(loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Value1"] is DBNull) && (float)loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Value1"] == -1002f)
                             {
                                 string.Concat("  ", T._("低电压"));
-                                font.Color = BaseColor.Red;
+                                font = new Font(font) { Color = BaseColor.Red };
                             }
 
                             // The time cell is right-aligned (2) and only draws the group's left
@@ -497,11 +497,11 @@ namespace LanroVel.Utils
                             {
                                 cell = new PdfPCell(new Paragraph("   " + T._("暂停"), font));
                             }
-                            else if ((float)loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Value1"] == (-1001f))
+                            else if (!(loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Value1"] is DBNull) && (float)loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Value1"] == (-1001f))
                             {
                                 cell = new PdfPCell(new Paragraph("   " + T._("USB"), font));
                             }
-                            else if ((float)loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Value1"] == (Default.ErrorValueSoftware))
+                            else if (loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Value1"] is DBNull || (float)loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Value1"] == (Default.ErrorValueSoftware))
                             {
                                 if (T.CurrLang == "zh")
                                 {
