@@ -18,10 +18,12 @@ namespace LorriZa
                     string path = string.Format(@"SOFTWARE\{0}\{1}", pathName, name);
                     // CreateSubKey is a no-op when the key already exists, so repeated saves
                     // overwrite the value rather than failing.
-                    registry.CreateSubKey(path);
-                    RegistryKey key = registry.OpenSubKey(path, true);
-                    key.SetValue(name, value);
-                    return true;
+                    registry.CreateSubKey(path).Close();
+                    using (RegistryKey key = registry.OpenSubKey(path, true))
+                    {
+                        key.SetValue(name, value);
+                        return true;
+                    }
                 }
             }
             catch (Exception)
@@ -37,9 +39,11 @@ namespace LorriZa
                 using (RegistryKey registry = Registry.CurrentUser)
                 {
                     string path = string.Format(@"SOFTWARE\{0}\{1}", pathName, name);
-                    RegistryKey key = registry.OpenSubKey(path);
-                    // A missing key or value makes this throw, which the catch turns into null.
-                    return key.GetValue(name).ToString();
+                    using (RegistryKey key = registry.OpenSubKey(path))
+                    {
+                        // A missing key or value makes this throw, which the catch turns into null.
+                        return key.GetValue(name).ToString();
+                    }
                 }
             }
             catch (Exception)
@@ -53,15 +57,17 @@ namespace LorriZa
             using (RegistryKey registry = Registry.CurrentUser)
             {
                 string path = string.Format(@"SOFTWARE\{0}", rootKey);
-                RegistryKey checkKey = registry.OpenSubKey(path);
-                if (checkKey == null)
+                using (RegistryKey checkKey = registry.OpenSubKey(path))
                 {
-                    return false;
-                }
-                else
-                {
-                    // A root key that exists but holds no setting subkeys counts as absent.
-                    return checkKey.SubKeyCount > 0;
+                    if (checkKey == null)
+                    {
+                        return false;
+                    }
+                    else
+                    {
+                        // A root key that exists but holds no setting subkeys counts as absent.
+                        return checkKey.SubKeyCount > 0;
+                    }
                 }
             }
         }
@@ -74,9 +80,12 @@ namespace LorriZa
                 {
                     string path = string.Format(@"SOFTWARE\{0}", rootKey);
                     // Deleting a tree that is not there counts as success.
-                    if (registry.OpenSubKey(path) == null)
+                    using (RegistryKey checkKey = registry.OpenSubKey(path))
                     {
-                        return true;
+                        if (checkKey == null)
+                        {
+                            return true;
+                        }
                     }
                     registry.DeleteSubKeyTree(path, true);
                 }
