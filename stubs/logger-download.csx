@@ -1,7 +1,7 @@
 // Stand-in for the logger itself, not part of the program: it reads a plain text file that a user
 // writes and writes the parameter set that a download from that logger would give, as an .elt file
 // (one COMParameters written with BinaryFormatter), filled through the set's own setters.
-//   csharp -r:001_LanroVel/bin/LanroVel.exe stubs/logger-download.csx -- IN.txt OUT.elt
+//   csharp -r:LanroVel/bin/LanroVel.exe stubs/logger-download.csx -- IN.txt OUT.elt
 // IN.txt, a line each ("#" starts a comment); the model comes first:
 //   model 65 | serial HLP ML2 000123 | interval 600 | unit °C | upper 8 | lower 2
 //   humi 70 30                              (humidity upper and lower limit)
