@@ -11,6 +11,6 @@ namespace LanroVel.Consts
         /// <summary>The reading of a sensor that is not connected.</summary>
         public const float ErrorValueSoftware = -1000f;
         /// <summary>A time that was never set, such as a first alarm that never happened.</summary>
-        public static readonly DateTime ZeroDateTime1 = DateTime.MinValue;
+        public static readonly DateTime ZeroDateTime = DateTime.MinValue;
     }
 }

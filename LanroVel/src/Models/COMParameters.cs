@@ -1662,16 +1662,16 @@ namespace LanroVel.Models
             {
                 int numWithoutTemp = 0;
                 int numWithoutHumi = 0;
-                int numLowerTemp = 0;
-                int numUpperTemp = 0;
+                int numInLimitTemp = 0;
+                int numInLimitHumi = 0;
                 bool oktemp = false;
                 bool okhumi = false;
                 double MKTTemp = 0;
-                bool upperAlarmTempFirstFlag = false;
-                bool lowerAlarmHumiFirstFlag = false;
+                bool firstAlarmTempFlag = false;
+                bool firstAlarmHumiFlag = false;
 
-                DateTime upperAlarmTempDT = LanroVel.Consts.Default.ZeroDateTime1;
-                DateTime lowerAlarmHumiDT = LanroVel.Consts.Default.ZeroDateTime1;
+                DateTime firstAlarmTempDT = LanroVel.Consts.Default.ZeroDateTime;
+                DateTime firstAlarmHumiDT = LanroVel.Consts.Default.ZeroDateTime;
                 float AverTemp = 0;
                 float AverHumi = 0;
                 // The extremes start at -800 and 800 so that the first usable reading replaces
@@ -1736,20 +1736,20 @@ namespace LanroVel.Models
                             {
                                 oktemp = false;
                                 UpperLimitAlarmKoeffTemper++;
-                                if (!upperAlarmTempFirstFlag)
+                                if (!firstAlarmTempFlag)
                                 {
-                                    upperAlarmTempDT = Convert.ToDateTime(dr["Time"]);
-                                    upperAlarmTempFirstFlag = true;
+                                    firstAlarmTempDT = Convert.ToDateTime(dr["Time"]);
+                                    firstAlarmTempFlag = true;
                                 }
                             }
                             else if ((float)dr["Value1"] < this.LowerLimitTempValue[0])//温度超下限报警系数
                             {
                                 oktemp = false;
                                 DownLimitAlarmKoeffTemper++;
-                                if (!upperAlarmTempFirstFlag)
+                                if (!firstAlarmTempFlag)
                                 {
-                                    upperAlarmTempDT = Convert.ToDateTime(dr["Time"]);
-                                    upperAlarmTempFirstFlag = true;
+                                    firstAlarmTempDT = Convert.ToDateTime(dr["Time"]);
+                                    firstAlarmTempFlag = true;
                                 }
                             }
                         }
@@ -1778,20 +1778,20 @@ namespace LanroVel.Models
                                 {
                                     okhumi = false;
                                     UpperLimitAlarmKoeffHumi++;
-                                    if (!lowerAlarmHumiFirstFlag)
+                                    if (!firstAlarmHumiFlag)
                                     {
-                                        lowerAlarmHumiDT = Convert.ToDateTime(dr["Time"]);
-                                        lowerAlarmHumiFirstFlag = true;
+                                        firstAlarmHumiDT = Convert.ToDateTime(dr["Time"]);
+                                        firstAlarmHumiFlag = true;
                                     }
                                 }
                                 else if ((float)dr["Value2"] < this.LowerLimitHumiValue[0])//湿度超下限报警系数
                                 {
                                     okhumi = false;
                                     DownLimitAlarmKoeffHumi++;
-                                    if (!lowerAlarmHumiFirstFlag)
+                                    if (!firstAlarmHumiFlag)
                                     {
-                                        lowerAlarmHumiDT = Convert.ToDateTime(dr["Time"]);
-                                        lowerAlarmHumiFirstFlag = true;
+                                        firstAlarmHumiDT = Convert.ToDateTime(dr["Time"]);
+                                        firstAlarmHumiFlag = true;
                                     }
                                 }
                             }
@@ -1806,11 +1806,11 @@ namespace LanroVel.Models
                         // durations.
                         if (oktemp)
                         {
-                            numLowerTemp++;
+                            numInLimitTemp++;
                         }
                         if (okhumi)
                         {
-                            numUpperTemp++;
+                            numInLimitHumi++;
                         }
                     }
                     catch (Exception)
@@ -1838,13 +1838,13 @@ namespace LanroVel.Models
                 }
                 MaxTemValue = MaxTemp;
                 MinTemValue = MinTemp;
-                FirstTiggeredTempValue = upperAlarmTempDT;
-                FirstTiggeredHumiValue = lowerAlarmHumiDT;
+                FirstTiggeredTempValue = firstAlarmTempDT;
+                FirstTiggeredHumiValue = firstAlarmHumiDT;
                 // Durations are record counts times the interval in seconds. For example, 6
                 // in-limit records at a 600 s interval give 3600 s. This uses the IntervalValue
                 // getter, so an interval stored below 10 is taken as 10.
-                ReasonableTimeTempValue = numLowerTemp * IntervalValue;
-                ReasonableTimeHumiValue = numUpperTemp * IntervalValue;
+                ReasonableTimeTempValue = numInLimitTemp * IntervalValue;
+                ReasonableTimeHumiValue = numInLimitHumi * IntervalValue;
                 // This guard keeps the average at 0 when no temperature reading was usable,
                 // instead of dividing by zero.
                 if (RecordDT.Rows.Count > numWithoutTemp)

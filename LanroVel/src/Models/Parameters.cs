@@ -250,7 +250,7 @@ namespace LanroVel.Models
 
         private static string TimeText(DateTime time)
         {
-            return time == Default.ZeroDateTime1 ? Default.NotApplicable : time.ToString(Default.DateTimeFormat);
+            return time == Default.ZeroDateTime ? Default.NotApplicable : time.ToString(Default.DateTimeFormat);
         }
 
         // A value at an unused bound is one that no usable reading gave.

@@ -336,51 +336,51 @@ namespace LanroVel.Utils
         /// times, statistics, alarm thresholds, a column header and one line per record. Lines are
         /// joined with "\r\n".
         /// </summary>
-        public string spliceTxtContentUsb(Parameters LanroVelar)
+        public string spliceTxtContentUsb(Parameters loggerPar)
         {
             // The width of the title is measured in gb2312 bytes, so each Chinese character counts
             // as two. This keeps the title centred in the fixed-width text.
             Encoding reportUsbTxtCoding = Encoding.GetEncoding("gb2312");
 
             string BlankString = " ";
-            Char NULLString = ' ';
+            Char BlankChar = ' ';
             System.Text.StringBuilder sbTextContent = new System.Text.StringBuilder();
             int startcoordinate = 40;
             // The title is centred around byte column 45. If the title is 8 bytes long, the
             // padding is 45 - 4 = 41 characters. The creation time line then starts 15 characters
             // past the end of the title.
-            startcoordinate = (BlankString.PadRight(45 - reportUsbTxtCoding.GetBytes(T._("数据报告")).Length / 2, NULLString) + T._("数据报告")).Length + 15;
-            sbTextContent.Append(BlankString.PadRight(45 - reportUsbTxtCoding.GetBytes(T._("数据报告")).Length / 2, NULLString) + T._("数据报告") + Environment.NewLine);
-            sbTextContent.Append(BlankString.PadLeft(startcoordinate, NULLString) + T._("文件创建于:") + DateTime.Now.ToString(Default.DateTimeFormat) + Environment.NewLine);
+            startcoordinate = (BlankString.PadRight(45 - reportUsbTxtCoding.GetBytes(T._("数据报告")).Length / 2, BlankChar) + T._("数据报告")).Length + 15;
+            sbTextContent.Append(BlankString.PadRight(45 - reportUsbTxtCoding.GetBytes(T._("数据报告")).Length / 2, BlankChar) + T._("数据报告") + Environment.NewLine);
+            sbTextContent.Append(BlankString.PadLeft(startcoordinate, BlankChar) + T._("文件创建于:") + DateTime.Now.ToString(Default.DateTimeFormat) + Environment.NewLine);
             #region 基本格式
-            sbTextContent.Append("\r\n" + formateParStr(T._("设备型号"), LanroVelar.ModelDesc));
-            sbTextContent.Append("\r\n" + formateParStr(T._("序列号"), LanroVelar.SerialNum));
-            sbTextContent.Append("\r\n" + formateParStr(T._("固件版本号"), LanroVelar.FirmwareVersionDesc));
-            sbTextContent.Append("\r\n" + formateParStr(T._("行程编码"), LanroVelar.TravelNum));
-            sbTextContent.Append("\r\n" + formateParStr(T._("行程描述"), LanroVelar.TravelDesc));
-            sbTextContent.Append("\r\n" + formateParStr(T._("启动模式"), LanroVelar.StartModelDesc));
-            sbTextContent.Append("\r\n" + formateParStr(T._("记录间隔"), LanroVelar.IntervalDesc));
-            sbTextContent.Append("\r\n" + formateParStr(T._("启动延时"), LanroVelar.DelayTimeDSC));
-            sbTextContent.Append("\r\n" + formateParStr(T._("多重启动"), LanroVelar.RepeatedlyStartDesc));
-            sbTextContent.Append("\r\n" + formateParStr(T._("时区"), LanroVelar.TimeZoneDesc));
-            sbTextContent.Append("\r\n" + formateParStr(T._("停止模式"), LanroVelar.StopModeSetDesc));
-            sbTextContent.Append("\r\n" + formateParStr(T._("光照"), LanroVelar.IlluminationDesc));
-            sbTextContent.Append("\r\n" + formateParStr(T._("超限间隔缩短"), LanroVelar.IntervalShortenedDesc));
+            sbTextContent.Append("\r\n" + formateParStr(T._("设备型号"), loggerPar.ModelDesc));
+            sbTextContent.Append("\r\n" + formateParStr(T._("序列号"), loggerPar.SerialNum));
+            sbTextContent.Append("\r\n" + formateParStr(T._("固件版本号"), loggerPar.FirmwareVersionDesc));
+            sbTextContent.Append("\r\n" + formateParStr(T._("行程编码"), loggerPar.TravelNum));
+            sbTextContent.Append("\r\n" + formateParStr(T._("行程描述"), loggerPar.TravelDesc));
+            sbTextContent.Append("\r\n" + formateParStr(T._("启动模式"), loggerPar.StartModelDesc));
+            sbTextContent.Append("\r\n" + formateParStr(T._("记录间隔"), loggerPar.IntervalDesc));
+            sbTextContent.Append("\r\n" + formateParStr(T._("启动延时"), loggerPar.DelayTimeDSC));
+            sbTextContent.Append("\r\n" + formateParStr(T._("多重启动"), loggerPar.RepeatedlyStartDesc));
+            sbTextContent.Append("\r\n" + formateParStr(T._("时区"), loggerPar.TimeZoneDesc));
+            sbTextContent.Append("\r\n" + formateParStr(T._("停止模式"), loggerPar.StopModeSetDesc));
+            sbTextContent.Append("\r\n" + formateParStr(T._("光照"), loggerPar.IlluminationDesc));
+            sbTextContent.Append("\r\n" + formateParStr(T._("超限间隔缩短"), loggerPar.IntervalShortenedDesc));
             // Each mark record goes on its own line below this heading. When there are no marks,
             // "N/A" is appended on the same line.
             sbTextContent.Append("\r\n" + T._("标记时间"));
 
-            if (LanroVelar.MarkRecord.Count > 0)
+            if (loggerPar.MarkRecord.Count > 0)
             {
-                for (int i = 0; i < LanroVelar.MarkRecord.Count; i++)
+                for (int i = 0; i < loggerPar.MarkRecord.Count; i++)
                 {
-                    string MarkStrTemp = LanroVelar.MarkRecord[i];
+                    string MarkStrTemp = loggerPar.MarkRecord[i];
 
                     // For USB parameters, the raw mark string is reformatted by GetMarkRecord.
                     // Other parameter types print the raw mark string as stored.
-                    if (LanroVelar is USBParameters)
+                    if (loggerPar is USBParameters)
                     {
-                        MarkStrTemp = GetMarkRecord((USBParameters)LanroVelar, LanroVelar.MarkRecord[i]);
+                        MarkStrTemp = GetMarkRecord((USBParameters)loggerPar, loggerPar.MarkRecord[i]);
                     }
                     sbTextContent.Append("\r\n" + MarkStrTemp);
                 }
@@ -390,104 +390,104 @@ namespace LanroVel.Utils
                 sbTextContent.Append("    " + T._("N/A"));
             }
 
-            sbTextContent.Append("\r\n" + formateParStr(T._("首条记录时间"), LanroVelar.FirstRecordTimeDSC));
-            sbTextContent.Append("\r\n" + formateParStr(T._("末条记录时间"), LanroVelar.LastRecordTIimeDSC));
+            sbTextContent.Append("\r\n" + formateParStr(T._("首条记录时间"), loggerPar.FirstRecordTimeDSC));
+            sbTextContent.Append("\r\n" + formateParStr(T._("末条记录时间"), loggerPar.LastRecordTIimeDSC));
 
             string maxVlaue = string.Empty;
             // 温度
-            if (LanroVelar.MaxTemValue == Public.UnsedUpperSensor1(LanroVelar) || LanroVelar.MaxTemValue == Public.UnsedLowerSensor1(LanroVelar))
+            if (loggerPar.MaxTemValue == Public.UnsedUpperSensor1(loggerPar) || loggerPar.MaxTemValue == Public.UnsedLowerSensor1(loggerPar))
             {
                 maxVlaue += Consts.Default.NotApplicable;
             }
             else
             {
-                maxVlaue += LanroVelar.MaxTemDSC + Public.Sensor1Unit;
+                maxVlaue += loggerPar.MaxTemDSC + Public.Sensor1Unit;
             }
             // The humidity part is added as " / value" only when the second sensor exists and is
             // shown. Otherwise the line holds only the temperature.
-            if (LanroVelar.MaxHumiValue == Public.UnsedUpperSensor2(LanroVelar) || LanroVelar.MaxHumiValue == Public.UnsedLowerSensor2(LanroVelar) || !LanroVelar.Sensor2AlarmAviable)
+            if (loggerPar.MaxHumiValue == Public.UnsedUpperSensor2(loggerPar) || loggerPar.MaxHumiValue == Public.UnsedLowerSensor2(loggerPar) || !loggerPar.Sensor2AlarmAviable)
             {
                 maxVlaue += string.Empty;
             }
-            else if (LanroVelar.ModelValue == 53256 && LanroVelar.SensorTypeTempDesc == T._("内置"))
+            else if (loggerPar.ModelValue == 53256 && loggerPar.SensorTypeTempDesc == T._("内置"))
             {
                 maxVlaue += string.Empty;
             }
             else
             {
-                maxVlaue += " / " + LanroVelar.MaxHumiDSC + (LanroVelar.MaxHumiDSC == Default.NotApplicable ? string.Empty : Public.Sensor2Unit);
+                maxVlaue += " / " + loggerPar.MaxHumiDSC + (loggerPar.MaxHumiDSC == Default.NotApplicable ? string.Empty : Public.Sensor2Unit);
             }
             sbTextContent.Append("\r\n" + formateParStr(T._("最大值"), maxVlaue));
 
             string minVlaue = string.Empty;
-            if (LanroVelar.MinTemValue == Public.UnsedUpperSensor1(LanroVelar) || LanroVelar.MinTemValue == Public.UnsedLowerSensor1(LanroVelar))
+            if (loggerPar.MinTemValue == Public.UnsedUpperSensor1(loggerPar) || loggerPar.MinTemValue == Public.UnsedLowerSensor1(loggerPar))
             {
                 minVlaue += Consts.Default.NotApplicable;
             }
             else
             {
-                minVlaue += LanroVelar.MinTemDSC + Public.Sensor1Unit;
+                minVlaue += loggerPar.MinTemDSC + Public.Sensor1Unit;
             }
-            if (LanroVelar.MinHumiValue == Public.UnsedUpperSensor2(LanroVelar) || LanroVelar.MinHumiValue == Public.UnsedLowerSensor2(LanroVelar) || !LanroVelar.Sensor2AlarmAviable)
+            if (loggerPar.MinHumiValue == Public.UnsedUpperSensor2(loggerPar) || loggerPar.MinHumiValue == Public.UnsedLowerSensor2(loggerPar) || !loggerPar.Sensor2AlarmAviable)
             {
                 minVlaue += string.Empty;
             }
-            else if (LanroVelar.ModelValue == 53256 && LanroVelar.SensorTypeTempDesc == T._("内置"))
+            else if (loggerPar.ModelValue == 53256 && loggerPar.SensorTypeTempDesc == T._("内置"))
             {
                 minVlaue += string.Empty;
             }
             else
             {
-                minVlaue += " / " + LanroVelar.MinHumiDSC + (LanroVelar.MinHumiDSC == Default.NotApplicable ? string.Empty : Public.Sensor2Unit);
+                minVlaue += " / " + loggerPar.MinHumiDSC + (loggerPar.MinHumiDSC == Default.NotApplicable ? string.Empty : Public.Sensor2Unit);
             }
             sbTextContent.Append("\r\n" + formateParStr(T._("最小值"), minVlaue));
 
             string averageVlaue = string.Empty;
-            if (LanroVelar.AverageTemValue == Public.UnsedUpperSensor1(LanroVelar) || LanroVelar.AverageTemValue == Public.UnsedLowerSensor1(LanroVelar))
+            if (loggerPar.AverageTemValue == Public.UnsedUpperSensor1(loggerPar) || loggerPar.AverageTemValue == Public.UnsedLowerSensor1(loggerPar))
             {
                 averageVlaue += Consts.Default.NotApplicable;
             }
             else
             {
-                averageVlaue += LanroVelar.AverageTemDSC + Public.Sensor1Unit;
+                averageVlaue += loggerPar.AverageTemDSC + Public.Sensor1Unit;
             }
-            if (LanroVelar.AverageHumiValue == Public.UnsedUpperSensor2(LanroVelar) || LanroVelar.AverageHumiValue == Public.UnsedLowerSensor2(LanroVelar) || !LanroVelar.Sensor2AlarmAviable)
+            if (loggerPar.AverageHumiValue == Public.UnsedUpperSensor2(loggerPar) || loggerPar.AverageHumiValue == Public.UnsedLowerSensor2(loggerPar) || !loggerPar.Sensor2AlarmAviable)
             {
                 averageVlaue += string.Empty;
             }
-            else if (LanroVelar.ModelValue == 53256 && LanroVelar.SensorTypeTempDesc == T._("内置"))
+            else if (loggerPar.ModelValue == 53256 && loggerPar.SensorTypeTempDesc == T._("内置"))
             {
                 averageVlaue += string.Empty;
             }
             else
             {
-                averageVlaue += " / " + LanroVelar.AverageHumiDSC + (LanroVelar.AverageHumiDSC == Default.NotApplicable ? string.Empty : Public.Sensor2Unit);
+                averageVlaue += " / " + loggerPar.AverageHumiDSC + (loggerPar.AverageHumiDSC == Default.NotApplicable ? string.Empty : Public.Sensor2Unit);
             }
             sbTextContent.Append("\r\n" + formateParStr(T._("平均值"), averageVlaue));
 
             string mktValue = string.Empty;
-            if (LanroVelar.MKTValue == Public.UnsedUpperSensor1(LanroVelar) || LanroVelar.MKTValue == Public.UnsedLowerSensor1(LanroVelar))
+            if (loggerPar.MKTValue == Public.UnsedUpperSensor1(loggerPar) || loggerPar.MKTValue == Public.UnsedLowerSensor1(loggerPar))
             {
                 mktValue += Consts.Default.NotApplicable;
             }
             else
             {
-                mktValue += LanroVelar.MKTDSC + Public.Sensor1Unit;
+                mktValue += loggerPar.MKTDSC + Public.Sensor1Unit;
             }
 
             sbTextContent.Append("\r\n" + formateParStr(T._("平均动力学温度(MKT)"), mktValue));
-            sbTextContent.Append("\r\n" + formateParStr(T._("持续时间"), LanroVelar.ElapsedTimeDesc));
-            sbTextContent.Append("\r\n" + formateParStr(T._("数据点数"), LanroVelar.RecordsNumberActual.ToString()));
-            sbTextContent.Append("\r\n" + formateParStr(T._("首次报警") + "(" + Consts.Public.Sensor1Name + ")", LanroVelar.FirstTiggeredTempDSC));
-            sbTextContent.Append("\r\n" + formateParStr(T._("首次报警") + "(" + Consts.Public.Sensor2Name + ")", LanroVelar.FirstTiggeredHumiDSC));
+            sbTextContent.Append("\r\n" + formateParStr(T._("持续时间"), loggerPar.ElapsedTimeDesc));
+            sbTextContent.Append("\r\n" + formateParStr(T._("数据点数"), loggerPar.RecordsNumberActual.ToString()));
+            sbTextContent.Append("\r\n" + formateParStr(T._("首次报警") + "(" + Consts.Public.Sensor1Name + ")", loggerPar.FirstTiggeredTempDSC));
+            sbTextContent.Append("\r\n" + formateParStr(T._("首次报警") + "(" + Consts.Public.Sensor2Name + ")", loggerPar.FirstTiggeredHumiDSC));
 
             StringBuilder sbAlarm = new StringBuilder();
             // Thresholds are listed only for alarm modes 1 and 2. They are printed from the
             // highest level to the lowest: upper 3, 2, 1, then lower 1, 2. A limit equal to the
             // unused bound prints NotApplicable instead of its delay, time, events and status.
-            if (LanroVelar.AlarmModeTempValue == 1 || LanroVelar.AlarmModeTempValue == 2)
+            if (loggerPar.AlarmModeTempValue == 1 || loggerPar.AlarmModeTempValue == 2)
             {
-                if (LanroVelar.UpperLimitTempValue[2] == Public.UnsedUpperSensor1(LanroVelar))
+                if (loggerPar.UpperLimitTempValue[2] == Public.UnsedUpperSensor1(loggerPar))
                 {
                     sbAlarm.Append(T._("高于3:") + "(" + Consts.Public.Sensor1Name + ")    ");
                     sbAlarm.Append(Consts.Default.NotApplicable);
@@ -495,16 +495,16 @@ namespace LanroVel.Utils
                 else
                 {
                     sbAlarm.Append(T._("高于3:") + "(" + Consts.Public.Sensor1Name + ")    ");
-                    sbAlarm.Append(LanroVelar.UpperLimitTempValue[2].ToString(Default.OneDecimalPoint) + Public.Sensor1Unit + "    ");
-                    sbAlarm.Append(LanroVelar.AlarmDelayUpperTempDesc[2] + "    ");
-                    sbAlarm.Append(LanroVelar.TotalTimeUpTempDesc[2] + "    ");
-                    sbAlarm.Append(LanroVelar.AlarmEventUpTemp[2] + "    ");
-                    sbAlarm.Append(LanroVelar.AlarmStatusUpTempDesc[2]);
+                    sbAlarm.Append(loggerPar.UpperLimitTempValue[2].ToString(Default.OneDecimalPoint) + Public.Sensor1Unit + "    ");
+                    sbAlarm.Append(loggerPar.AlarmDelayUpperTempDesc[2] + "    ");
+                    sbAlarm.Append(loggerPar.TotalTimeUpTempDesc[2] + "    ");
+                    sbAlarm.Append(loggerPar.AlarmEventUpTemp[2] + "    ");
+                    sbAlarm.Append(loggerPar.AlarmStatusUpTempDesc[2]);
                 }
                 sbTextContent.Append("\r\n" + sbAlarm);
                 sbAlarm.Clear();
 
-                if (LanroVelar.UpperLimitTempValue[1] == Public.UnsedUpperSensor1(LanroVelar))
+                if (loggerPar.UpperLimitTempValue[1] == Public.UnsedUpperSensor1(loggerPar))
                 {
                     sbAlarm.Append(T._("高于2:") + "(" + Consts.Public.Sensor1Name + ")    ");
                     sbAlarm.Append(Consts.Default.NotApplicable);
@@ -512,16 +512,16 @@ namespace LanroVel.Utils
                 else
                 {
                     sbAlarm.Append(T._("高于2:") + "(" + Consts.Public.Sensor1Name + ")    ");
-                    sbAlarm.Append(LanroVelar.UpperLimitTempValue[1].ToString(Default.OneDecimalPoint) + Public.Sensor1Unit + "    ");
-                    sbAlarm.Append(LanroVelar.AlarmDelayUpperTempDesc[1] + "    ");
-                    sbAlarm.Append(LanroVelar.TotalTimeUpTempDesc[1] + "    ");
-                    sbAlarm.Append(LanroVelar.AlarmEventUpTemp[1] + "    ");
-                    sbAlarm.Append(LanroVelar.AlarmStatusUpTempDesc[1]);
+                    sbAlarm.Append(loggerPar.UpperLimitTempValue[1].ToString(Default.OneDecimalPoint) + Public.Sensor1Unit + "    ");
+                    sbAlarm.Append(loggerPar.AlarmDelayUpperTempDesc[1] + "    ");
+                    sbAlarm.Append(loggerPar.TotalTimeUpTempDesc[1] + "    ");
+                    sbAlarm.Append(loggerPar.AlarmEventUpTemp[1] + "    ");
+                    sbAlarm.Append(loggerPar.AlarmStatusUpTempDesc[1]);
                 }
                 sbTextContent.Append("\r\n" + sbAlarm);
                 sbAlarm.Clear();
 
-                if (LanroVelar.UpperLimitTempValue[0] == Public.UnsedUpperSensor1(LanroVelar))
+                if (loggerPar.UpperLimitTempValue[0] == Public.UnsedUpperSensor1(loggerPar))
                 {
                     sbAlarm.Append(T._("高于1:") + "(" + Consts.Public.Sensor1Name + ")    ");
                     sbAlarm.Append(Consts.Default.NotApplicable);
@@ -529,16 +529,16 @@ namespace LanroVel.Utils
                 else
                 {
                     sbAlarm.Append(T._("高于1:") + "(" + Consts.Public.Sensor1Name + ")    ");
-                    sbAlarm.Append(LanroVelar.UpperLimitTempValue[0].ToString(Default.OneDecimalPoint) + Public.Sensor1Unit + "    ");
-                    sbAlarm.Append(LanroVelar.AlarmDelayUpperTempDesc[0] + "    ");
-                    sbAlarm.Append(LanroVelar.TotalTimeUpTempDesc[0].ToString() + "    ");
-                    sbAlarm.Append(LanroVelar.AlarmEventUpTemp[0] + "    ");
-                    sbAlarm.Append(LanroVelar.AlarmStatusUpTempDesc[0].ToString());
+                    sbAlarm.Append(loggerPar.UpperLimitTempValue[0].ToString(Default.OneDecimalPoint) + Public.Sensor1Unit + "    ");
+                    sbAlarm.Append(loggerPar.AlarmDelayUpperTempDesc[0] + "    ");
+                    sbAlarm.Append(loggerPar.TotalTimeUpTempDesc[0].ToString() + "    ");
+                    sbAlarm.Append(loggerPar.AlarmEventUpTemp[0] + "    ");
+                    sbAlarm.Append(loggerPar.AlarmStatusUpTempDesc[0].ToString());
                 }
                 sbTextContent.Append("\r\n" + sbAlarm);
                 sbAlarm.Clear();
 
-                if (LanroVelar.LowerLimitTempValue[0] == Public.UnsedLowerSensor1(LanroVelar))
+                if (loggerPar.LowerLimitTempValue[0] == Public.UnsedLowerSensor1(loggerPar))
                 {
                     sbAlarm.Append(T._("低于1:") + "(" + Consts.Public.Sensor1Name + ")    ");
                     sbAlarm.Append(Consts.Default.NotApplicable);
@@ -546,16 +546,16 @@ namespace LanroVel.Utils
                 else
                 {
                     sbAlarm.Append(T._("低于1:") + "(" + Consts.Public.Sensor1Name + ")    ");
-                    sbAlarm.Append(LanroVelar.LowerLimitTempValue[0].ToString(Default.OneDecimalPoint) + Public.Sensor1Unit + "    ");
-                    sbAlarm.Append(LanroVelar.AlarmDelayLowerTempDesc[0] + "    ");
-                    sbAlarm.Append(LanroVelar.TotalTimeDownTempDesc[0] + "    ");
-                    sbAlarm.Append(LanroVelar.AlarmEventDownTemp[0] + "    ");
-                    sbAlarm.Append(LanroVelar.AlarmStatusDownTempDesc[0]);
+                    sbAlarm.Append(loggerPar.LowerLimitTempValue[0].ToString(Default.OneDecimalPoint) + Public.Sensor1Unit + "    ");
+                    sbAlarm.Append(loggerPar.AlarmDelayLowerTempDesc[0] + "    ");
+                    sbAlarm.Append(loggerPar.TotalTimeDownTempDesc[0] + "    ");
+                    sbAlarm.Append(loggerPar.AlarmEventDownTemp[0] + "    ");
+                    sbAlarm.Append(loggerPar.AlarmStatusDownTempDesc[0]);
                 }
                 sbTextContent.Append("\r\n" + sbAlarm);
                 sbAlarm.Clear();
 
-                if (LanroVelar.LowerLimitTempValue[1] == Public.UnsedLowerSensor1(LanroVelar))
+                if (loggerPar.LowerLimitTempValue[1] == Public.UnsedLowerSensor1(loggerPar))
                 {
                     sbAlarm.Append(T._("低于2:") + "(" + Consts.Public.Sensor1Name + ")    ");
                     sbAlarm.Append(Consts.Default.NotApplicable);
@@ -563,22 +563,22 @@ namespace LanroVel.Utils
                 else
                 {
                     sbAlarm.Append(T._("低于2:") + "(" + Consts.Public.Sensor1Name + ")    ");
-                    sbAlarm.Append(LanroVelar.LowerLimitTempValue[1].ToString(Default.OneDecimalPoint) + Public.Sensor1Unit + "    ");
-                    sbAlarm.Append(LanroVelar.AlarmDelayLowerTempDesc[1] + "    ");
-                    sbAlarm.Append(LanroVelar.TotalTimeDownTempDesc[1] + "    ");
-                    sbAlarm.Append(LanroVelar.AlarmEventDownTemp[1] + "    ");
-                    sbAlarm.Append(LanroVelar.AlarmStatusDownTempDesc[1]);
+                    sbAlarm.Append(loggerPar.LowerLimitTempValue[1].ToString(Default.OneDecimalPoint) + Public.Sensor1Unit + "    ");
+                    sbAlarm.Append(loggerPar.AlarmDelayLowerTempDesc[1] + "    ");
+                    sbAlarm.Append(loggerPar.TotalTimeDownTempDesc[1] + "    ");
+                    sbAlarm.Append(loggerPar.AlarmEventDownTemp[1] + "    ");
+                    sbAlarm.Append(loggerPar.AlarmStatusDownTempDesc[1]);
                 }
                 sbTextContent.Append("\r\n" + sbAlarm);
                 sbAlarm.Clear();
 
                 // Humidity gets only level 0 upper and lower lines, and only when the humidity
                 // column is shown.
-                if (LanroVelar.Sensor2AlarmAviable)//  有湿度
+                if (loggerPar.Sensor2AlarmAviable)//  有湿度
                 {
-                    if (LanroVelar.ModelValue != 53256 || LanroVelar.SensorTypeTempDesc != T._("内置"))
+                    if (loggerPar.ModelValue != 53256 || loggerPar.SensorTypeTempDesc != T._("内置"))
                     {
-                        if (LanroVelar.UpperLimitHumiValue[0] == Public.UnsedUpperSensor2(LanroVelar))
+                        if (loggerPar.UpperLimitHumiValue[0] == Public.UnsedUpperSensor2(loggerPar))
                         {
                             sbAlarm.Append(T._("高于1:") + "(" + Consts.Public.Sensor2Name + ")    ");
                             sbAlarm.Append(Consts.Default.NotApplicable);
@@ -586,16 +586,16 @@ namespace LanroVel.Utils
                         else
                         {
                             sbAlarm.Append(T._("高于1:") + "(" + Consts.Public.Sensor2Name + ")    ");
-                            sbAlarm.Append(LanroVelar.UpperLimitHumiValue[0].ToString(Default.OneDecimalPoint) + Public.Sensor2Unit + "    ");
-                            sbAlarm.Append(LanroVelar.AlarmDelayUpperHumiDesc[0] + "    ");
-                            sbAlarm.Append(LanroVelar.TotalTimeUpHumiDesc[0] + "    ");
-                            sbAlarm.Append(LanroVelar.AlarmEventUpHumi[0] + "    ");
-                            sbAlarm.Append(LanroVelar.AlarmStatusUpHumiDesc[0]);
+                            sbAlarm.Append(loggerPar.UpperLimitHumiValue[0].ToString(Default.OneDecimalPoint) + Public.Sensor2Unit + "    ");
+                            sbAlarm.Append(loggerPar.AlarmDelayUpperHumiDesc[0] + "    ");
+                            sbAlarm.Append(loggerPar.TotalTimeUpHumiDesc[0] + "    ");
+                            sbAlarm.Append(loggerPar.AlarmEventUpHumi[0] + "    ");
+                            sbAlarm.Append(loggerPar.AlarmStatusUpHumiDesc[0]);
                         }
                         sbTextContent.Append("\r\n" + sbAlarm);
                         sbAlarm.Clear();
 
-                        if (LanroVelar.LowerLimitHumiValue[0] == Public.UnsedLowerSensor2(LanroVelar))
+                        if (loggerPar.LowerLimitHumiValue[0] == Public.UnsedLowerSensor2(loggerPar))
                         {
                             sbAlarm.Append(T._("低于1:") + "(" + Consts.Public.Sensor2Name + ")    ");
                             sbAlarm.Append(Consts.Default.NotApplicable);
@@ -603,11 +603,11 @@ namespace LanroVel.Utils
                         else
                         {
                             sbAlarm.Append(T._("低于1:") + "(" + Consts.Public.Sensor2Name + ")    ");
-                            sbAlarm.Append(LanroVelar.LowerLimitHumiValue[0].ToString(Default.OneDecimalPoint) + Public.Sensor2Unit + "    ");
-                            sbAlarm.Append(LanroVelar.AlarmDelayLowerHumiDesc[0] + "    ");
-                            sbAlarm.Append(LanroVelar.TotalTimeDownHumiDesc[0] + "    ");
-                            sbAlarm.Append(LanroVelar.AlarmEventDwonHumi[0] + "    ");
-                            sbAlarm.Append(LanroVelar.AlarmStatusDownHumiDesc[0]);
+                            sbAlarm.Append(loggerPar.LowerLimitHumiValue[0].ToString(Default.OneDecimalPoint) + Public.Sensor2Unit + "    ");
+                            sbAlarm.Append(loggerPar.AlarmDelayLowerHumiDesc[0] + "    ");
+                            sbAlarm.Append(loggerPar.TotalTimeDownHumiDesc[0] + "    ");
+                            sbAlarm.Append(loggerPar.AlarmEventDwonHumi[0] + "    ");
+                            sbAlarm.Append(loggerPar.AlarmStatusDownHumiDesc[0]);
                         }
                         sbTextContent.Append("\r\n" + sbAlarm);
                         sbAlarm.Clear();
@@ -623,9 +623,9 @@ namespace LanroVel.Utils
             {
                 case "zh":
 
-                    if (LanroVelar.Sensor2AlarmAviable)//  有湿度
+                    if (loggerPar.Sensor2AlarmAviable)//  有湿度
                     {
-                        if (LanroVelar.ModelValue == 53256 && LanroVelar.SensorTypeTempDesc == T._("内置"))
+                        if (loggerPar.ModelValue == 53256 && loggerPar.SensorTypeTempDesc == T._("内置"))
                         {
                             sbTextContent.Append(T._("序号").ToString().PadLeft(10, ' ') + T._("时间").ToString().PadLeft(IsWin10 ? 20 : 16, ' ')
                             + T._("温度").ToString().PadLeft(IsWin10 ? 17 : 8, ' ') + Consts.Public.Sensor1Unit + "\r\n");
@@ -643,9 +643,9 @@ namespace LanroVel.Utils
                     }
                     break;
                 default:
-                    if (LanroVelar.Sensor2AlarmAviable)//  有湿度
+                    if (loggerPar.Sensor2AlarmAviable)//  有湿度
                     {
-                        if (LanroVelar.ModelValue == 53256 && LanroVelar.SensorTypeTempDesc == T._("内置"))
+                        if (loggerPar.ModelValue == 53256 && loggerPar.SensorTypeTempDesc == T._("内置"))
                         {
                             sbTextContent.Append(T._("序号").ToString().PadLeft(10, ' ') + T._("时间").ToString().PadLeft(IsWin10 ? 25 : 25, ' ')
                         + T._("温度").ToString().PadLeft(IsWin10 ? 18 : 16, ' ') + Consts.Public.Sensor1Unit + "\r\n");
@@ -666,7 +666,7 @@ namespace LanroVel.Utils
 
             // Each record line uses fixed pad widths: Id is 10, Time is 30, Value1 is 10 and
             // Value2 is 17. Changing any of these misaligns the lines against the header.
-            foreach (System.Data.DataRow dataRow in LanroVelar.RecordDT.Rows)
+            foreach (System.Data.DataRow dataRow in loggerPar.RecordDT.Rows)
             {
                 sbTextContent.Append((dataRow[Consts.HeadData.Id.ToString()].ToString()).PadLeft(10, ' '));
                 // Time is printed with its default ToString, not with DateTimeFormat as in the
@@ -689,9 +689,9 @@ namespace LanroVel.Utils
                     dataValue1 = Math.Round(Convert.ToSingle(dataRow[Consts.HeadData.Value1.ToString()]), 1).ToString();
                 }
                 sbTextContent.Append(dataValue1.PadLeft(10, ' '));
-                if (LanroVelar.Sensor2AlarmAviable)
+                if (loggerPar.Sensor2AlarmAviable)
                 {
-                    if (LanroVelar.ModelValue != 53256 || LanroVelar.SensorTypeTempDesc != T._("内置"))
+                    if (loggerPar.ModelValue != 53256 || loggerPar.SensorTypeTempDesc != T._("内置"))
                     {
                         // dataValue1 is reused for the humidity text.
                         if (dataRow["Value2"] is DBNull)

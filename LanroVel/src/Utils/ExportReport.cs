@@ -77,18 +77,18 @@ namespace LanroVel.Utils
                 {
                     if (signInfos.Count > 0)
                     {
-                        HSSFRow rowとじ = (HSSFRow)sheet.CreateRow(RowValue);
-                        rowとじ.HeightInPoints = 25f;
-                        rowとじ.CreateCell(0).SetCellValue(T._("序号"));
-                        rowとじ.CreateCell(1).SetCellValue(T._("用户名"));
-                        rowとじ.CreateCell(2).SetCellValue(T._("真实姓名"));
-                        rowとじ.CreateCell(3).SetCellValue(T._("签注"));
-                        rowとじ.CreateCell(4).SetCellValue(T._("签名时间"));
-                        rowとじ.GetCell(0).CellStyle = style;
-                        rowとじ.GetCell(1).CellStyle = style;
-                        rowとじ.GetCell(2).CellStyle = style;
-                        rowとじ.GetCell(3).CellStyle = style;
-                        rowとじ.GetCell(4).CellStyle = style;
+                        HSSFRow rowHeader = (HSSFRow)sheet.CreateRow(RowValue);
+                        rowHeader.HeightInPoints = 25f;
+                        rowHeader.CreateCell(0).SetCellValue(T._("序号"));
+                        rowHeader.CreateCell(1).SetCellValue(T._("用户名"));
+                        rowHeader.CreateCell(2).SetCellValue(T._("真实姓名"));
+                        rowHeader.CreateCell(3).SetCellValue(T._("签注"));
+                        rowHeader.CreateCell(4).SetCellValue(T._("签名时间"));
+                        rowHeader.GetCell(0).CellStyle = style;
+                        rowHeader.GetCell(1).CellStyle = style;
+                        rowHeader.GetCell(2).CellStyle = style;
+                        rowHeader.GetCell(3).CellStyle = style;
+                        rowHeader.GetCell(4).CellStyle = style;
                         foreach (SignInfo sign in signInfos)
                         {
                             HSSFRow rowString = (HSSFRow)sheet.CreateRow(++RowValue);
@@ -175,16 +175,16 @@ namespace LanroVel.Utils
                 {
                     if (logs.Count > 0)
                     {
-                        HSSFRow rowとじ = (HSSFRow)sheet.CreateRow(RowValue);
-                        rowとじ.HeightInPoints = 25f;
-                        rowとじ.CreateCell(0).SetCellValue(T._("时间"));
-                        rowとじ.CreateCell(1).SetCellValue(T._("用户名"));
-                        rowとじ.CreateCell(2).SetCellValue(T._("操作"));
-                        rowとじ.CreateCell(3).SetCellValue(T._("详情"));
-                        rowとじ.GetCell(0).CellStyle = style;
-                        rowとじ.GetCell(1).CellStyle = style;
-                        rowとじ.GetCell(2).CellStyle = style;
-                        rowとじ.GetCell(3).CellStyle = style;
+                        HSSFRow rowHeader = (HSSFRow)sheet.CreateRow(RowValue);
+                        rowHeader.HeightInPoints = 25f;
+                        rowHeader.CreateCell(0).SetCellValue(T._("时间"));
+                        rowHeader.CreateCell(1).SetCellValue(T._("用户名"));
+                        rowHeader.CreateCell(2).SetCellValue(T._("操作"));
+                        rowHeader.CreateCell(3).SetCellValue(T._("详情"));
+                        rowHeader.GetCell(0).CellStyle = style;
+                        rowHeader.GetCell(1).CellStyle = style;
+                        rowHeader.GetCell(2).CellStyle = style;
+                        rowHeader.GetCell(3).CellStyle = style;
                         foreach (UserLog log in logs)
                         {
                             HSSFRow rowString = (HSSFRow)sheet.CreateRow(++RowValue);
@@ -244,8 +244,8 @@ namespace LanroVel.Utils
             return list;
         }
         /// <summary>
-        /// Lays out the readings as six column groups across the page, each group holding num cells
-        /// per reading. Each block of 600 records fills six groups of 100 rows: the first 100 go
+        /// Lays out the readings as six column groups across the page, each group holding
+        /// columnNumber cells per reading. Each block of 600 records fills six groups of 100 rows: the first 100 go
         /// down group 1, the next 100 down group 2, and so on.
         /// </summary>
         private PdfPTable DataTablePDF(Font fontNormal, Font fontPause, Font fontUp, Font fontDown, Font fontMark, Font fontBatter, Parameters loggerPar)
@@ -253,30 +253,30 @@ namespace LanroVel.Utils
             Font font;
             // Start with three cells per reading (time, sensor 1, sensor 2). dataTableColumnNumber
             // below overrides this value.
-            int num = 3;
+            int columnNumber = 3;
             List<string> colName = new List<string>() { T._("时间"), Public.Sensor1Unit, Public.Sensor2Unit }; //默认
             PdfPCell cell;
-            PdfPTable table = new PdfPTable((num * 6));
-            // There must be num*6 width entries, one per cell in a row: 3*6 = 18 here.
+            PdfPTable table = new PdfPTable((columnNumber * 6));
+            // There must be columnNumber*6 width entries, one per cell in a row: 3*6 = 18 here.
             table.SetWidths(new int[] { 4, 5, 5, 4, 5, 5, 4, 5, 5, 4, 5, 5, 4, 5, 5, 4, 5, 5 });//表的列宽
-            bool flag = false;
+            bool hasIllumination = false;
             // Property check first, so parameter types that lack IlluminationAviable are treated
             // as having no illumination column.
             if (Public.ContainProperty(loggerPar, "IlluminationAviable"))
             {
                 if (loggerPar.IlluminationAviable)
                 {
-                    flag = true;
+                    hasIllumination = true;
                 }
             }
-            num = dataTableColumnNumber(loggerPar);
-            // num 4 means time, sensor 1, sensor 2 and a narrow illumination column. The empty
-            // header string leaves that column untitled.
-            if (num == 4)
+            columnNumber = dataTableColumnNumber(loggerPar);
+            // columnNumber 4 means time, sensor 1, sensor 2 and a narrow illumination column. The
+            // empty header string leaves that column untitled.
+            if (columnNumber == 4)
             {
-                table = new PdfPTable((num * 6));
+                table = new PdfPTable((columnNumber * 6));
                 table.SetWidths(new int[] { 6, 4, 4, 2, 6, 4, 4, 2, 6, 4, 4, 2, 6, 4, 4, 2, 6, 4, 4, 2, 6, 4, 4, 2 });//表的列宽
-                colName = new List<string>(num);
+                colName = new List<string>(columnNumber);
                 colName.Add(T._("时间"));
                 colName.Add(Public.Sensor1Unit);
                 colName.Add(Public.Sensor2Unit);
@@ -284,29 +284,29 @@ namespace LanroVel.Utils
             }
             else
             {
-                // With num 3, the third column is sensor 2 when there is no illumination, and the
-                // illumination symbol when there is.
-                if ((num == 3) && !flag)
+                // With columnNumber 3, the third column is sensor 2 when there is no illumination,
+                // and the illumination symbol when there is.
+                if ((columnNumber == 3) && !hasIllumination)
                 {
-                    table = new PdfPTable((num * 6));
+                    table = new PdfPTable((columnNumber * 6));
                     table.SetWidths(new int[] { 6, 4, 4, 6, 4, 4, 6, 4, 4, 6, 4, 4, 6, 4, 4, 6, 4, 4 });//表的列宽
-                    colName = new List<string>(num);
+                    colName = new List<string>(columnNumber);
                     colName.Add(T._("时间"));
                     colName.Add(Public.Sensor1Unit);
                     colName.Add(Public.Sensor2Unit);
                 }
-                else if ((num == 3) && flag)
+                else if ((columnNumber == 3) && hasIllumination)
                 {
-                    table = new PdfPTable((num * 6));
+                    table = new PdfPTable((columnNumber * 6));
                     table.SetWidths(new int[] { 6, 4, 4, 6, 4, 4, 6, 4, 4, 6, 4, 4, 6, 4, 4, 6, 4, 4 });//表的列宽
-                    colName = new List<string>(num);
+                    colName = new List<string>(columnNumber);
                     colName.Add(T._("时间"));
                     colName.Add(Public.Sensor1Unit);
                     colName.Add(string.Empty);
                 }
-                else if (num == 2)
+                else if (columnNumber == 2)
                 {
-                    table = new PdfPTable((num * 6));
+                    table = new PdfPTable((columnNumber * 6));
                     // The time column is slightly wider for Chinese; the widths are relative, so
                     // only the ratio to the value column matters.
                     if (T.CurrLang == "zh")
@@ -317,7 +317,7 @@ namespace LanroVel.Utils
                     {
                         table.SetWidths(new int[] { 12, 6, 12, 6, 12, 6, 12, 6, 12, 6, 12, 6 });//表的列宽
                     }
-                    colName = new List<string>(num);
+                    colName = new List<string>(columnNumber);
                     colName.Add(T._("时间"));
                     colName.Add(Public.Sensor1Unit);
                 }
@@ -328,12 +328,13 @@ namespace LanroVel.Utils
 
 
 
-            // Header cells: i % num == 1 marks the time cell that starts a group, and i % num == 0
-            // marks the last cell of a group. For num 3, i = 1..18 gives 1 → time, 2 → sensor 1, 3
-            // → last. With num 2 the middle branch is never reached.
-            for (int i = 1; i <= (num * 6); i++)
+            // Header cells: i % columnNumber == 1 marks the time cell that starts a group, and
+            // i % columnNumber == 0 marks the last cell of a group. For columnNumber 3, i = 1..18
+            // gives 1 → time, 2 → sensor 1, 3 → last. With columnNumber 2 the middle branch is never
+            // reached.
+            for (int i = 1; i <= (columnNumber * 6); i++)
             {
-                if ((i % num) == 1)
+                if ((i % columnNumber) == 1)
                 {
                     cell = new PdfPCell(new Paragraph(colName[0], fontNormal));
                     cell.Padding = 0.5F;
@@ -346,9 +347,9 @@ namespace LanroVel.Utils
                 }
                 else
                 {
-                    if ((i % num) == 0)
+                    if ((i % columnNumber) == 0)
                     {
-                        cell = new PdfPCell(new Paragraph(colName[num - 1], fontNormal));
+                        cell = new PdfPCell(new Paragraph(colName[columnNumber - 1], fontNormal));
                         cell.Padding = 0.5F;
                         cell.HorizontalAlignment = 1;
                         cell.FixedHeight = 7.7F;
@@ -357,7 +358,7 @@ namespace LanroVel.Utils
                     }
                     else
                     {
-                        cell = new PdfPCell(new Paragraph(colName[(i % num) - 1], fontNormal));
+                        cell = new PdfPCell(new Paragraph(colName[(i % columnNumber) - 1], fontNormal));
                         cell.Padding = 0.5F;
                         cell.HorizontalAlignment = 1;
                         cell.FixedHeight = 7.7F;
@@ -368,40 +369,40 @@ namespace LanroVel.Utils
             }
             // The header row is repeated on every page.
             table.HeaderRows = 1;
-            int num2 = 100;
-            // num3 is the last row index in a block (0..99), so each group holds 100 rows.
-            int num3 = num2 - 1; //每页行数
-            int num4 = 0;
-            // num4 is the first record of the current 600-record block.
-            while (num4 < loggerPar.RecordDT.Rows.Count)
+            int rowsPerGroup = 100;
+            // lastRow is the last row index in a block (0..99), so each group holds 100 rows.
+            int lastRow = rowsPerGroup - 1; //每页行数
+            int blockStart = 0;
+            // blockStart is the first record of the current 600-record block.
+            while (blockStart < loggerPar.RecordDT.Rows.Count)
             {
-                if ((num4 + num2) > loggerPar.RecordDT.Rows.Count)
+                if ((blockStart + rowsPerGroup) > loggerPar.RecordDT.Rows.Count)
                 {
-                    num3 = (99);
+                    lastRow = (99);
                 }
-                for (int j = 0; j <= num3; j++)
+                for (int j = 0; j <= lastRow; j++)
                 {
                     for (int k = 1; k <= 6; k++)
                     {
-                        // Record index = block start + row + 100 * group. For example, num4 600, j
-                        // 5, k 3 gives 600 + 5 + 200 = 805. Indices past the end produce blank
+                        // Record index = block start + row + 100 * group. For example, blockStart
+                        // 600, j 5, k 3 gives 600 + 5 + 200 = 805. Indices past the end produce blank
                         // padding cells, so the grid stays rectangular.
-                        if (((num4 + j) + (num2 * (k - 1))) < loggerPar.RecordDT.Rows.Count)
+                        if (((blockStart + j) + (rowsPerGroup * (k - 1))) < loggerPar.RecordDT.Rows.Count)
                         {
 
                             // Font precedence: empty or error (both shown as NC), USB (-1001), pause
                             // and low-voltage (-1002) readings are checked first. Then the no-alarm
                             // mode, then the sensor-1 limits. Sensor 2 is checked only if sensor 1 is
                             // in range. A mark overrides all of these.
-                            if (loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Value1"] is DBNull || ((float)loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Value1"] == Default.ErrorValueSoftware) || ((float)loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Value1"] == -1001f))
+                            if (loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Value1"] is DBNull || ((float)loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Value1"] == Default.ErrorValueSoftware) || ((float)loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Value1"] == -1001f))
                             {
                                 font = fontPause;
                             }
-                            else if ((bool)loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Pause"])
+                            else if ((bool)loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Pause"])
                             {
                                 font = fontPause;
                             }
-                            else if ((float)loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Value1"] == -1002f)
+                            else if ((float)loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Value1"] == -1002f)
                             {
                                 font = fontPause;
                             }
@@ -411,11 +412,11 @@ namespace LanroVel.Utils
                             }
                             else
                             {
-                                if ((float)loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Value1"] > loggerPar.UpperLimitTempValue[0])
+                                if ((float)loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Value1"] > loggerPar.UpperLimitTempValue[0])
                                 {
                                     font = fontUp;
                                 }
-                                else if ((float)loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Value1"] < loggerPar.LowerLimitTempValue[0])
+                                else if ((float)loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Value1"] < loggerPar.LowerLimitTempValue[0])
                                 {
                                     font = fontDown;
                                 }
@@ -433,11 +434,11 @@ namespace LanroVel.Utils
                                         // is never replaced by a sensor-2 one.
                                         if ((object)font == (object)fontNormal)
                                         {
-                                            if ((float)loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Value2"] > loggerPar.UpperLimitHumiValue[0])
+                                            if ((float)loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Value2"] > loggerPar.UpperLimitHumiValue[0])
                                             {
                                                 font = fontUp;
                                             }
-                                            else if ((float)loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Value2"] < loggerPar.LowerLimitHumiValue[0])
+                                            else if ((float)loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Value2"] < loggerPar.LowerLimitHumiValue[0])
                                             {
                                                 font = fontDown;
                                             }
@@ -455,11 +456,11 @@ namespace LanroVel.Utils
 
                             // A marked reading always uses the mark font, even when it is in alarm
                             // or paused.
-                            if ((bool)loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Mark"])
+                            if ((bool)loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Mark"])
                             {
                                 font = fontMark;
                             }
-                            if (!(loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Value1"] is DBNull) && (float)loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Value1"] == -1002f)
+                            if (!(loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Value1"] is DBNull) && (float)loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Value1"] == -1002f)
                             {
                                 string.Concat("  ", T._("低电压"));
                                 font = new Font(font) { Color = BaseColor.Red };
@@ -468,7 +469,7 @@ namespace LanroVel.Utils
                             // The time cell is right-aligned (2) and only draws the group's left
                             // border. Row 0 adds the top edge and row 99 adds the bottom edge: 5
                             // is left+top, 6 is left+bottom.
-                            cell = new PdfPCell(new Paragraph(Convert.ToDateTime(loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Time"]).ToString("yyyy/MM/dd HH:mm:ss"), font));
+                            cell = new PdfPCell(new Paragraph(Convert.ToDateTime(loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Time"]).ToString("yyyy/MM/dd HH:mm:ss"), font));
                             cell.Padding = 0.5F;
                             cell.HorizontalAlignment = 2;
                             cell.FixedHeight = 7.7F;
@@ -493,15 +494,15 @@ namespace LanroVel.Utils
                             // The value text follows the same status order as the font choice, but
                             // pause is checked before the special values. The leading spaces
                             // roughly centre the text in a left-aligned cell.
-                            if ((bool)loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Pause"])
+                            if ((bool)loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Pause"])
                             {
                                 cell = new PdfPCell(new Paragraph("   " + T._("暂停"), font));
                             }
-                            else if (!(loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Value1"] is DBNull) && (float)loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Value1"] == (-1001f))
+                            else if (!(loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Value1"] is DBNull) && (float)loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Value1"] == (-1001f))
                             {
                                 cell = new PdfPCell(new Paragraph("   " + T._("USB"), font));
                             }
-                            else if (loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Value1"] is DBNull || (float)loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Value1"] == (Default.ErrorValueSoftware))
+                            else if (loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Value1"] is DBNull || (float)loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Value1"] == (Default.ErrorValueSoftware))
                             {
                                 if (T.CurrLang == "zh")
                                 {
@@ -512,42 +513,42 @@ namespace LanroVel.Utils
                                     cell = new PdfPCell(new Paragraph("     " + T._("NC"), font));
                                 }
                             }
-                            else if ((float)loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Value1"] == (-1002f))
+                            else if ((float)loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Value1"] == (-1002f))
                             {
                                 cell = new PdfPCell(new Paragraph("    " + T._("低电压"), font));
                             }
-                            else if (num == 2)
+                            else if (columnNumber == 2)
                             {
                                 if (T.CurrLang == "zh")
                                 {
 
-                                    cell = new PdfPCell(new Paragraph("  " + Convert.ToSingle(loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Value1"]).ToString(Default.OneDecimalPoint), font));
+                                    cell = new PdfPCell(new Paragraph("  " + Convert.ToSingle(loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Value1"]).ToString(Default.OneDecimalPoint), font));
                                 }
                                 else
                                 {
 
-                                    cell = new PdfPCell(new Paragraph("     " + Convert.ToSingle(loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Value1"]).ToString(Default.OneDecimalPoint), font));
+                                    cell = new PdfPCell(new Paragraph("     " + Convert.ToSingle(loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Value1"]).ToString(Default.OneDecimalPoint), font));
                                 }
 
                             }
-                            else if (num == 3)
+                            else if (columnNumber == 3)
                             {
-                                cell = new PdfPCell(new Paragraph("  " + Convert.ToSingle(loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Value1"]).ToString(Default.OneDecimalPoint), font));
+                                cell = new PdfPCell(new Paragraph("  " + Convert.ToSingle(loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Value1"]).ToString(Default.OneDecimalPoint), font));
                             }
                             else
                             {
 
-                                cell = new PdfPCell(new Paragraph("  " + Convert.ToSingle(loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Value1"]).ToString(Default.OneDecimalPoint), font));
+                                cell = new PdfPCell(new Paragraph("  " + Convert.ToSingle(loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Value1"]).ToString(Default.OneDecimalPoint), font));
                             }
 
 
 
 
-                            // With num 2 the value cell is the last cell in the group, so it
-                            // carries the right border (8, plus top 1 or bottom 2 on the first and
+                            // With columnNumber 2 the value cell is the last cell in the group, so
+                            // it carries the right border (8, plus top 1 or bottom 2 on the first and
                             // last rows). Otherwise it is an inner cell with only top or bottom
                             // edges.
-                            if (num == 2)
+                            if (columnNumber == 2)
                             {
                                 if (j == 0)
                                 {
@@ -593,32 +594,32 @@ namespace LanroVel.Utils
                             // Sensor-2 cell for the three-column layout. It is filled only when
                             // SensorNumberValue is 0 or 3, and left blank otherwise. It is the
                             // last cell, so it closes the right border.
-                            if ((num == 3) && !flag)
+                            if ((columnNumber == 3) && !hasIllumination)
                             {
                                 if (loggerPar.SensorNumberValue == 0 || loggerPar.SensorNumberValue == 3)
                                 {
                                     try
                                     {
-                                        if ((float)loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Value2"] == -1001f)
+                                        if ((float)loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Value2"] == -1001f)
                                         {
                                             cell = new PdfPCell(new Paragraph("   " + T._("USB"), font));
                                         }
                                         else
                                         {
-                                            if ((float)loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Value2"] == Default.ErrorValueSoftware)
+                                            if ((float)loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Value2"] == Default.ErrorValueSoftware)
                                             {
                                                 cell = new PdfPCell(new Paragraph("   " + T._("NC"), font));
                                             }
                                             else
                                             {
 
-                                                if ((float)loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Value2"] == -1002f)
+                                                if ((float)loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Value2"] == -1002f)
                                                 {
                                                     cell = new PdfPCell(new Paragraph(T._("低电压"), font));
                                                 }
                                                 else
                                                 {
-                                                    cell = new PdfPCell(new Paragraph(" " + Convert.ToSingle(loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Value2"]).ToString(Default.OneDecimalPoint), font));
+                                                    cell = new PdfPCell(new Paragraph(" " + Convert.ToSingle(loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Value2"]).ToString(Default.OneDecimalPoint), font));
                                                 }
 
                                             }
@@ -658,12 +659,12 @@ namespace LanroVel.Utils
                                 table.AddCell(cell);
 
                             }
-                            else if ((num == 3) && flag)
+                            else if ((columnNumber == 3) && hasIllumination)
                             {
 
                                 // The Illumination field is compared with the string "1". A stored
                                 // non-string value does not match, so no symbol is shown.
-                                if (loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Illumination"].Equals("1"))
+                                if (loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Illumination"].Equals("1"))
                                 {
                                     cell = new PdfPCell(new Paragraph(Default.illuminationSymbol, font));
                                 }
@@ -694,7 +695,7 @@ namespace LanroVel.Utils
                                 table.AddCell(cell);
 
                             }
-                            else if (num > 3)
+                            else if (columnNumber > 3)
                             {
 
 
@@ -702,7 +703,7 @@ namespace LanroVel.Utils
                                 {
                                     if (loggerPar.SensorNumberValue == 0 || loggerPar.SensorNumberValue == 3)
                                     {
-                                        cell = new PdfPCell(new Paragraph("  " + Convert.ToSingle(loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Value2"]).ToString(Default.OneDecimalPoint), font));
+                                        cell = new PdfPCell(new Paragraph("  " + Convert.ToSingle(loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Value2"]).ToString(Default.OneDecimalPoint), font));
                                     }
                                     else
                                     {
@@ -734,12 +735,12 @@ namespace LanroVel.Utils
                                 }
                                 table.AddCell(cell);
                             }
-                            // This adds the fourth, illumination cell for num 4, in addition to
-                            // the sensor-2 cell above.
-                            if (num == 4)
+                            // This adds the fourth, illumination cell for columnNumber 4, in addition
+                            // to the sensor-2 cell above.
+                            if (columnNumber == 4)
                             {
 
-                                if (loggerPar.RecordDT.Rows[((num4 + j) + (num2 * (k - 1)))]["Illumination"].Equals("1"))
+                                if (loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Illumination"].Equals("1"))
                                 {
                                     cell = new PdfPCell(new Paragraph(Default.illuminationSymbol, font));
                                 }
@@ -773,9 +774,9 @@ namespace LanroVel.Utils
                         else
                         {
 
-                            // Padding for indices past the last record: num empty cells with the
-                            // same outer border pattern, so the group outline stays closed.
-                            for (int n = 0; n < num; n++)
+                            // Padding for indices past the last record: columnNumber empty cells with
+                            // the same outer border pattern, so the group outline stays closed.
+                            for (int n = 0; n < columnNumber; n++)
                             {
                                 cell = new PdfPCell(new Paragraph(string.Empty, fontNormal));
                                 cell.FixedHeight = 7.7F;
@@ -788,7 +789,7 @@ namespace LanroVel.Utils
                                     }
                                     else
                                     {
-                                        if (n == (num - 1))
+                                        if (n == (columnNumber - 1))
                                         {
                                             cell.Border = 9; //上右
                                         }
@@ -810,7 +811,7 @@ namespace LanroVel.Utils
                                         }
                                         else
                                         {
-                                            if (n == (num - 1))
+                                            if (n == (columnNumber - 1))
                                             {
                                                 cell.Border = 10; //下右
                                             }
@@ -831,7 +832,7 @@ namespace LanroVel.Utils
                                         }
                                         else
                                         {
-                                            if (n == (num - 1))
+                                            if (n == (columnNumber - 1))
                                             {
                                                 cell.Border = 8; //右
                                             }
@@ -854,7 +855,7 @@ namespace LanroVel.Utils
                 }
                 
                 // Skip the 600 records the six groups have just consumed.
-                num4 = num4 + (6 * num2);
+                blockStart = blockStart + (6 * rowsPerGroup);
             }
             return table;
         }
