@@ -41,7 +41,6 @@ namespace LanroVel.Models
                 switch (value)
                 {
                     case 39:
-                        #region MyRegion
                         DeviceWorkMode = 2;
                         RecordLength = 2;
                         PacketRecordNumber = 100;
@@ -67,10 +66,8 @@ namespace LanroVel.Models
                         MeasureRangeTempUpperC = 85;
                         MeasureRangeTempLowerC = -40;
                         break;
-                    #endregion
                     case 40:
                         DeviceWorkMode = 2;
-                        #region MyRegion
                         RecordLength = 2;
                         PacketRecordNumber = 100;
                         UploadSpeed = 300;
@@ -95,10 +92,8 @@ namespace LanroVel.Models
                         MeasureRangeTempUpperC = 85;
                         MeasureRangeTempLowerC = -40;
                         break;
-                    #endregion
                     case 41:
                         DeviceWorkMode = 2;
-                        #region MyRegion
                         RecordLength = 4;
                         PacketRecordNumber = 100;
                         UploadSpeed = 300;
@@ -123,10 +118,8 @@ namespace LanroVel.Models
                         MeasureRangeTempUpperC = 85;
                         MeasureRangeTempLowerC = -40;
                         break;
-                    #endregion
                     case 42:
                         DeviceWorkMode = 2;
-                        #region MyRegion
                         RecordLength = 4;
                         PacketRecordNumber = 100;
                         UploadSpeed = 300;
@@ -151,10 +144,8 @@ namespace LanroVel.Models
                         MeasureRangeTempUpperC = 85;
                         MeasureRangeTempLowerC = -40;
                         break;
-                    #endregion
                     case 43:
                         DeviceWorkMode = 2;
-                        #region MyRegion
                         RecordLength = 4;
                         PacketRecordNumber = 100;
                         UploadSpeed = 300;
@@ -179,10 +170,8 @@ namespace LanroVel.Models
                         MeasureRangeTempUpperC = 85;
                         MeasureRangeTempLowerC = -40;
                         break;
-                    #endregion
                     case 44:
                         DeviceWorkMode = 2;
-                        #region MyRegion
                         RecordLength = 4;
                         PacketRecordNumber = 100;
                         UploadSpeed = 300;
@@ -207,10 +196,8 @@ namespace LanroVel.Models
                         MeasureRangeTempUpperC = 85;
                         MeasureRangeTempLowerC = -40;
                         break;
-                    #endregion
                     case 45:
                         DeviceWorkMode = 2;
-                        #region MyRegion
                         RecordLength = 4;
                         PacketRecordNumber = 100;
                         UploadSpeed = 300;
@@ -235,10 +222,8 @@ namespace LanroVel.Models
                         MeasureRangeTempUpperC = 85;
                         MeasureRangeTempLowerC = -40;
                         break;
-                    #endregion
                     case 46:
                         DeviceWorkMode = 2;
-                        #region MyRegion
                         RecordLength = 4;
                         PacketRecordNumber = 100;
                         UploadSpeed = 300;
@@ -263,10 +248,8 @@ namespace LanroVel.Models
                         MeasureRangeTempUpperC = 85;
                         MeasureRangeTempLowerC = -40;
                         break;
-                    #endregion
                     case 50:
                         DeviceWorkMode = 2;
-                        #region MyRegion
                         RecordLength = 2;
                         PacketRecordNumber = 500;
                         UploadSpeed = 500;
@@ -291,10 +274,8 @@ namespace LanroVel.Models
                         MeasureRangeTempUpperC = 70;
                         MeasureRangeTempLowerC = -30;
                         break;
-                    #endregion
                     case 61:
                         DeviceWorkMode = 2;
-                        #region MyRegion
                         RecordLength = 4;
                         PacketRecordNumber = 200;
                         UploadSpeed = 800;
@@ -322,10 +303,8 @@ namespace LanroVel.Models
                         MeasureRangeTempUpperC = 85;
                         MeasureRangeTempLowerC = -40;
                         break;
-                    #endregion
                     case 63:
                         DeviceWorkMode = 2;
-                        #region MyRegion
                         RecordLength = 4;
                         PacketRecordNumber = 200;
                         UploadSpeed = 800;
@@ -351,10 +330,8 @@ namespace LanroVel.Models
                         MeasureRangeTempUpperC = 85;
                         MeasureRangeTempLowerC = -40;
                         break;
-                    #endregion
                     case 62:
                         DeviceWorkMode = 2;
-                        #region MyRegion
                         RecordLength = 4;
                         PacketRecordNumber = 200;
                         UploadSpeed = 800;
@@ -380,10 +357,8 @@ namespace LanroVel.Models
                         MeasureRangeTempUpperC = 85;
                         MeasureRangeTempLowerC = -40;
                         break;
-                    #endregion
                     case 80:
                         DeviceWorkMode = 2;
-                        #region MyRegion
                         RecordLength = 4;
                         PacketRecordNumber = 200;
                         UploadSpeed = 800;
@@ -409,10 +384,8 @@ namespace LanroVel.Models
                         MeasureRangeTempUpperC = 85;
                         MeasureRangeTempLowerC = -40;
                         break;
-                    #endregion
                     case 65:
                         DeviceWorkMode = 2;
-                        #region MyRegion
                         RecordLength = 4;
                         PacketRecordNumber = 200;
                         UploadSpeed = 800;
@@ -441,7 +414,6 @@ namespace LanroVel.Models
                         MeasureRangeTempUpperC = 85;
                         MeasureRangeTempLowerC = -40;
                         break;
-                        #endregion
                 }
             }
         }
@@ -1027,8 +999,7 @@ namespace LanroVel.Models
                 {
                     temp2 = "5";
                 }
-                String delay = temp1 + "." + temp2;
-                return delay;
+                return temp1 + "." + temp2;
             }
         }
         #endregion
@@ -1217,7 +1188,6 @@ namespace LanroVel.Models
                         this.Sensor2AlarmAviable = false;
                         break;
                     case 49:
-                        #region
                         if (ModelValue == 65)//Medi-Log™ II
                         {
                             base.SensorNumberValue = 1;
@@ -1229,7 +1199,6 @@ namespace LanroVel.Models
                             this.Sensor2AlarmAviable = true;
                         }
                         break;
-                        #endregion
                 }
             }
         }
@@ -1245,7 +1214,7 @@ namespace LanroVel.Models
             {
                 // For dual temperature, the second channel copies the first channel's unit.
                 // Humidity types set the second unit to 0.
-                if (Desc == T._("温度+湿度(单传感器H)")) { SensorTypeValue = SensorTypeValue = 19; base.Sensor2HumiUnitVAL = 0; }
+                if (Desc == T._("温度+湿度(单传感器H)")) { SensorTypeValue = 19; base.Sensor2HumiUnitVAL = 0; }
                 else if (Desc == T._("双温度(双传感器T+T)")) { SensorTypeValue = 21; base.Sensor2HumiUnitVAL = SensorTempUnitVAL; }
                 else if (Desc == T._("温度+湿度(双传感器T+H)")) { SensorTypeValue = 49; base.Sensor2HumiUnitVAL = 0; }
             }
@@ -1628,7 +1597,7 @@ namespace LanroVel.Models
         #endregion
         #endregion
         /// <summary>
-        /// The parameter block length follows the protocol: 0x13 for 16, 30 for 0x30 (48), and 0x19
+        /// The parameter block length follows the protocol: 0x13 for 16, 30 for 48, and 0x19
         /// for all others, including 32.
         /// </summary>
         public int ParByteLen
@@ -1640,7 +1609,7 @@ namespace LanroVel.Models
                 {
                     len = 0x13;   //16对应双路温湿度
                 }
-                else if (base.ProtocolVersion == 0x30)
+                else if (base.ProtocolVersion == 48)
                 {
                     len = 30;
                 }
@@ -1655,7 +1624,6 @@ namespace LanroVel.Models
         /// <summary>
         /// 计算运行参数,直接存入类内
         /// </summary>
-        #region
         public override bool CalculateParameters()
         {
             try
@@ -1872,7 +1840,7 @@ namespace LanroVel.Models
                     // The total alarm time assumes each record stands for one full interval. For
                     // example, 4 readings above the limit at 300 s give 1200 s. AlarmEventUpTemp
                     // holds the count of offending records, not the number of separate excursions.
-                    TotalTimeUpTempValue[0] = (int)(UpperLimitAlarmKoeffTemper * IntervalValue);
+                    TotalTimeUpTempValue[0] = UpperLimitAlarmKoeffTemper * IntervalValue;
                     AlarmEventUpTemp[0] = UpperLimitAlarmKoeffTemper;
                 }
                 else
@@ -1884,7 +1852,7 @@ namespace LanroVel.Models
                 if (DownLimitAlarmKoeffTemper > 0)
                 {
                     AlarmStatusDownTempValue[0] = 1;
-                    TotalTimeDownTempValue[0] = (int)(DownLimitAlarmKoeffTemper * IntervalValue);
+                    TotalTimeDownTempValue[0] = DownLimitAlarmKoeffTemper * IntervalValue;
                     AlarmEventDownTemp[0] = DownLimitAlarmKoeffTemper;
                 }
                 else
@@ -1896,7 +1864,7 @@ namespace LanroVel.Models
                 if (UpperLimitAlarmKoeffHumi > 0)
                 {
                     AlarmStatusUpHumiValue[0] = 1;
-                    TotalTimeUpHumiValue[0] = (int)(UpperLimitAlarmKoeffHumi * IntervalValue);
+                    TotalTimeUpHumiValue[0] = UpperLimitAlarmKoeffHumi * IntervalValue;
                     AlarmEventUpHumi[0] = UpperLimitAlarmKoeffHumi;
                 }
                 else
@@ -1908,7 +1876,7 @@ namespace LanroVel.Models
                 if (DownLimitAlarmKoeffHumi > 0)
                 {
                     AlarmStatusDownHumiValue[0] = 1;
-                    TotalTimeDownHumiValue[0] = (int)(DownLimitAlarmKoeffHumi * IntervalValue);
+                    TotalTimeDownHumiValue[0] = DownLimitAlarmKoeffHumi * IntervalValue;
                     AlarmEventDwonHumi[0] = DownLimitAlarmKoeffHumi;
                 }
                 else
@@ -1934,7 +1902,6 @@ namespace LanroVel.Models
                 return false;
             }
         }
-        #endregion
 
         #endregion
         /// <summary>

@@ -43,7 +43,6 @@ namespace LanroVel.Utils
         /// </summary>
         private HSSFRow DataTableExcel(Parameters loggerPar, HSSFSheet sheet, int rowIndex, DataRow row, HSSFCellStyle cellStylePause, HSSFCellStyle dateStylePause, HSSFCellStyle cellStyleUp, HSSFCellStyle dateStyleUp, HSSFCellStyle cellStyleNormal, HSSFCellStyle dateStyleNormal, HSSFCellStyle cellStyleDown, HSSFCellStyle dateStyleDown, HSSFCellStyle cellStyleMark, HSSFCellStyle dateStyleMark, ref HSSFRow hssfrow, int excelColumnIndex)
         {
-            HSSFRow columnrow = hssfrow;
             // The normal styles are only kept when Value1 is DBNull and the row is not marked.
             // Every other path replaces them with one of the passed-in styles.
             HSSFCellStyle cellStyle = cellStyleNormal;
@@ -137,8 +136,7 @@ namespace LanroVel.Utils
                 dateStyle = dateStyleMark;
             }
             var hssfcell = (HSSFCell)hssfrow.CreateCell(excelColumnIndex);
-            string value = row[HeadData.Id.ToString()].ToString();
-            hssfcell.SetCellValue(value);
+            hssfcell.SetCellValue(row[HeadData.Id.ToString()].ToString());
             hssfcell.CellStyle = cellStyle;
             excelColumnIndex += 1;
 
@@ -199,8 +197,7 @@ namespace LanroVel.Utils
                     var hssfcell3 = (HSSFCell)hssfrow.CreateCell(excelColumnIndex);
                     // The float is rounded to one decimal before it is stored as a number. For
                     // example, 23.46 becomes 23.5.
-                    double value2 = Math.Round(Convert.ToSingle(row[HeadData.Value1.ToString()]), 1);
-                    hssfcell3.SetCellValue(value2);
+                    hssfcell3.SetCellValue(Math.Round(Convert.ToSingle(row[HeadData.Value1.ToString()]), 1));
                     hssfcell3.CellStyle = cellStyle;
                 }
             }
@@ -240,8 +237,7 @@ namespace LanroVel.Utils
                         // instead of aborting the row.
                         try
                         {
-                            double value3 = Math.Round(Convert.ToSingle(row[HeadData.Value2.ToString()]), 1);
-                            hssfcell3.SetCellValue(value3);
+                            hssfcell3.SetCellValue(Math.Round(Convert.ToSingle(row[HeadData.Value2.ToString()]), 1));
                             hssfcell3.CellStyle = cellStyle;
                         }
                         catch (Exception)
@@ -269,7 +265,7 @@ namespace LanroVel.Utils
                     hssfcell4.CellStyle = cellStyle;
                 }
             }
-            return columnrow;
+            return hssfrow;
         }
 
         /// <summary>
@@ -343,13 +339,12 @@ namespace LanroVel.Utils
             Encoding reportUsbTxtCoding = Encoding.GetEncoding("gb2312");
 
             string BlankString = " ";
-            Char BlankChar = ' ';
-            System.Text.StringBuilder sbTextContent = new System.Text.StringBuilder();
-            int startcoordinate = 40;
+            char BlankChar = ' ';
+            StringBuilder sbTextContent = new StringBuilder();
             // The title is centred around byte column 45. If the title is 8 bytes long, the
             // padding is 45 - 4 = 41 characters. The creation time line then starts 15 characters
             // past the end of the title.
-            startcoordinate = (BlankString.PadRight(45 - reportUsbTxtCoding.GetBytes(T._("数据报告")).Length / 2, BlankChar) + T._("数据报告")).Length + 15;
+            int startcoordinate = (BlankString.PadRight(45 - reportUsbTxtCoding.GetBytes(T._("数据报告")).Length / 2, BlankChar) + T._("数据报告")).Length + 15;
             sbTextContent.Append(BlankString.PadRight(45 - reportUsbTxtCoding.GetBytes(T._("数据报告")).Length / 2, BlankChar) + T._("数据报告") + Environment.NewLine);
             sbTextContent.Append(BlankString.PadLeft(startcoordinate, BlankChar) + T._("文件创建于:") + DateTime.Now.ToString(Default.DateTimeFormat) + Environment.NewLine);
             #region 基本格式
@@ -531,9 +526,9 @@ namespace LanroVel.Utils
                     sbAlarm.Append(T._("高于1:") + "(" + Consts.Public.Sensor1Name + ")    ");
                     sbAlarm.Append(loggerPar.UpperLimitTempValue[0].ToString(Default.OneDecimalPoint) + Public.Sensor1Unit + "    ");
                     sbAlarm.Append(loggerPar.AlarmDelayUpperTempDesc[0] + "    ");
-                    sbAlarm.Append(loggerPar.TotalTimeUpTempDesc[0].ToString() + "    ");
+                    sbAlarm.Append(loggerPar.TotalTimeUpTempDesc[0] + "    ");
                     sbAlarm.Append(loggerPar.AlarmEventUpTemp[0] + "    ");
-                    sbAlarm.Append(loggerPar.AlarmStatusUpTempDesc[0].ToString());
+                    sbAlarm.Append(loggerPar.AlarmStatusUpTempDesc[0]);
                 }
                 sbTextContent.Append("\r\n" + sbAlarm);
                 sbAlarm.Clear();
@@ -627,19 +622,19 @@ namespace LanroVel.Utils
                     {
                         if (loggerPar.ModelValue == 53256 && loggerPar.SensorTypeTempDesc == T._("内置"))
                         {
-                            sbTextContent.Append(T._("序号").ToString().PadLeft(10, ' ') + T._("时间").ToString().PadLeft(IsWin10 ? 20 : 16, ' ')
-                            + T._("温度").ToString().PadLeft(IsWin10 ? 17 : 8, ' ') + Consts.Public.Sensor1Unit + "\r\n");
+                            sbTextContent.Append(T._("序号").PadLeft(10, ' ') + T._("时间").PadLeft(IsWin10 ? 20 : 16, ' ')
+                            + T._("温度").PadLeft(IsWin10 ? 17 : 8, ' ') + Consts.Public.Sensor1Unit + "\r\n");
                         }
                         else
                         {
-                            sbTextContent.Append(T._("序号").ToString().PadLeft(10, ' ') + T._("时间").ToString().PadLeft(IsWin10 ? 20 : 16, ' ')
-                         + T._("温度").ToString().PadLeft(17, ' ') + Consts.Public.Sensor1Unit + T._("湿度").ToString().PadLeft(10, ' ') + Consts.Public.Sensor2Unit + "\r\n");
+                            sbTextContent.Append(T._("序号").PadLeft(10, ' ') + T._("时间").PadLeft(IsWin10 ? 20 : 16, ' ')
+                         + T._("温度").PadLeft(17, ' ') + Consts.Public.Sensor1Unit + T._("湿度").PadLeft(10, ' ') + Consts.Public.Sensor2Unit + "\r\n");
                         }
                     }
                     else
                     {
-                        sbTextContent.Append(T._("序号").ToString().PadLeft(10, ' ') + T._("时间").ToString().PadLeft(IsWin10 ? 20 : 16, ' ')
-                            + T._("温度").ToString().PadLeft(IsWin10 ? 20 : 16, ' ') + Consts.Public.Sensor1Unit + "\r\n");
+                        sbTextContent.Append(T._("序号").PadLeft(10, ' ') + T._("时间").PadLeft(IsWin10 ? 20 : 16, ' ')
+                            + T._("温度").PadLeft(IsWin10 ? 20 : 16, ' ') + Consts.Public.Sensor1Unit + "\r\n");
                     }
                     break;
                 default:
@@ -647,31 +642,31 @@ namespace LanroVel.Utils
                     {
                         if (loggerPar.ModelValue == 53256 && loggerPar.SensorTypeTempDesc == T._("内置"))
                         {
-                            sbTextContent.Append(T._("序号").ToString().PadLeft(10, ' ') + T._("时间").ToString().PadLeft(IsWin10 ? 25 : 25, ' ')
-                        + T._("温度").ToString().PadLeft(IsWin10 ? 18 : 16, ' ') + Consts.Public.Sensor1Unit + "\r\n");
+                            sbTextContent.Append(T._("序号").PadLeft(10, ' ') + T._("时间").PadLeft(25, ' ')
+                        + T._("温度").PadLeft(IsWin10 ? 18 : 16, ' ') + Consts.Public.Sensor1Unit + "\r\n");
                         }
                         else
                         {
-                            sbTextContent.Append(T._("序号").ToString().PadLeft(10, ' ') + T._("时间").ToString().PadLeft(IsWin10 ? 25 : 25, ' ')
-                         + T._("温度").ToString().PadLeft(18, ' ') + Consts.Public.Sensor1Unit + T._("湿度").ToString().PadLeft(10, ' ') + Consts.Public.Sensor2Unit + "\r\n");
+                            sbTextContent.Append(T._("序号").PadLeft(10, ' ') + T._("时间").PadLeft(25, ' ')
+                         + T._("温度").PadLeft(18, ' ') + Consts.Public.Sensor1Unit + T._("湿度").PadLeft(10, ' ') + Consts.Public.Sensor2Unit + "\r\n");
                         }
                     }
                     else
                     {
-                        sbTextContent.Append(T._("序号").ToString().PadLeft(10, ' ') + T._("时间").ToString().PadLeft(IsWin10 ? 25 : 26, ' ')
-                            + T._("温度").ToString().PadLeft(IsWin10 ? 18 : 16, ' ') + Consts.Public.Sensor1Unit + "\r\n");
+                        sbTextContent.Append(T._("序号").PadLeft(10, ' ') + T._("时间").PadLeft(IsWin10 ? 25 : 26, ' ')
+                            + T._("温度").PadLeft(IsWin10 ? 18 : 16, ' ') + Consts.Public.Sensor1Unit + "\r\n");
                     }
                     break;
             }
 
             // Each record line uses fixed pad widths: Id is 10, Time is 30, Value1 is 10 and
             // Value2 is 17. Changing any of these misaligns the lines against the header.
-            foreach (System.Data.DataRow dataRow in loggerPar.RecordDT.Rows)
+            foreach (DataRow dataRow in loggerPar.RecordDT.Rows)
             {
-                sbTextContent.Append((dataRow[Consts.HeadData.Id.ToString()].ToString()).PadLeft(10, ' '));
+                sbTextContent.Append(dataRow[Consts.HeadData.Id.ToString()].ToString().PadLeft(10, ' '));
                 // Time is printed with its default ToString, not with DateTimeFormat as in the
                 // Excel export.
-                sbTextContent.Append((dataRow[Consts.HeadData.Time.ToString()].ToString()).PadLeft(30, ' '));
+                sbTextContent.Append(dataRow[Consts.HeadData.Time.ToString()].ToString().PadLeft(30, ' '));
                 string dataValue1 = string.Empty;
                 // A DBNull, error or USB (-1001) value prints "NC". A -1002 value is printed as a
                 // rounded number here.

@@ -37,13 +37,12 @@ namespace LanroVel.Utils
                     // DefaultCell settings, so they must be reset before the header and data cells
                     // are added.
                     table.DefaultCell.Colspan = 5;
-                    // 1 is centred alignment in iTextSharp; 0 below is left-aligned.
-                    table.DefaultCell.HorizontalAlignment = 1;
+                    table.DefaultCell.HorizontalAlignment = Element.ALIGN_CENTER;
                     table.DefaultCell.BackgroundColor = new BaseColor(155, 155, 155);
                     table.AddCell(new Paragraph(T._("签名信息"), fontActive));
                     table.DefaultCell.Colspan = 1;
-                    table.DefaultCell.HorizontalAlignment = 0;
-                    table.DefaultCell.BackgroundColor = new BaseColor(255, 255, 255);
+                    table.DefaultCell.HorizontalAlignment = Element.ALIGN_LEFT;
+                    table.DefaultCell.BackgroundColor = BaseColor.White;
                     table.AddCell(new Paragraph(T._("序号"), fontActive));
                     table.AddCell(new Paragraph(T._("用户名"), fontActive));
                     table.AddCell(new Paragraph(T._("真实姓名"), fontActive));
@@ -136,12 +135,12 @@ namespace LanroVel.Utils
                     // The title spans all four columns; the DefaultCell settings are reset
                     // straight after it.
                     table.DefaultCell.Colspan = 4;
-                    table.DefaultCell.HorizontalAlignment = 1;
+                    table.DefaultCell.HorizontalAlignment = Element.ALIGN_CENTER;
                     table.DefaultCell.BackgroundColor = new BaseColor(155, 155, 155);
                     table.AddCell(new Paragraph(T._("审计"), fontActive));
                     table.DefaultCell.Colspan = 1;
-                    table.DefaultCell.HorizontalAlignment = 0;
-                    table.DefaultCell.BackgroundColor = new BaseColor(255, 255, 255);
+                    table.DefaultCell.HorizontalAlignment = Element.ALIGN_LEFT;
+                    table.DefaultCell.BackgroundColor = BaseColor.White;
                     table.AddCell(new Paragraph(T._("时间"), fontActive));
                     table.AddCell(new Paragraph(T._("用户名"), fontActive));
                     table.AddCell(new Paragraph(T._("操作"), fontActive));
@@ -214,7 +213,7 @@ namespace LanroVel.Utils
         /// </summary>
         private List<SignInfo> getSignInfos(Parameters datalogPar)
         {
-            List<SignInfo> list = new List<SignInfo>();
+            List<SignInfo> list;
             if (datalogPar.EltType)
             {
                 list = datalogPar.Signs;
@@ -232,7 +231,7 @@ namespace LanroVel.Utils
         /// </summary>
         private List<UserLog> getLogInfos(Parameters datalogPar)
         {
-            List<UserLog> list = new List<UserLog>();
+            List<UserLog> list;
             if (datalogPar.EltType)
             {
                 list = datalogPar.Logs;
@@ -338,7 +337,7 @@ namespace LanroVel.Utils
                 {
                     cell = new PdfPCell(new Paragraph(colName[0], fontNormal));
                     cell.Padding = 0.5F;
-                    cell.HorizontalAlignment = 1;
+                    cell.HorizontalAlignment = Element.ALIGN_CENTER;
                     cell.FixedHeight = 7.7F;
                     // Border bit flags in iTextSharp are top 1, bottom 2, left 4, right 8. 7 is
                     // top+bottom+left, 11 is top+bottom+right, and 3 is top+bottom.
@@ -351,7 +350,7 @@ namespace LanroVel.Utils
                     {
                         cell = new PdfPCell(new Paragraph(colName[columnNumber - 1], fontNormal));
                         cell.Padding = 0.5F;
-                        cell.HorizontalAlignment = 1;
+                        cell.HorizontalAlignment = Element.ALIGN_CENTER;
                         cell.FixedHeight = 7.7F;
                         cell.Border = 11;
                         table.AddCell(cell);
@@ -360,7 +359,7 @@ namespace LanroVel.Utils
                     {
                         cell = new PdfPCell(new Paragraph(colName[(i % columnNumber) - 1], fontNormal));
                         cell.Padding = 0.5F;
-                        cell.HorizontalAlignment = 1;
+                        cell.HorizontalAlignment = Element.ALIGN_CENTER;
                         cell.FixedHeight = 7.7F;
                         cell.Border = 3;
                         table.AddCell(cell);
@@ -378,7 +377,7 @@ namespace LanroVel.Utils
             {
                 if ((blockStart + rowsPerGroup) > loggerPar.RecordDT.Rows.Count)
                 {
-                    lastRow = (99);
+                    lastRow = rowsPerGroup - 1;
                 }
                 for (int j = 0; j <= lastRow; j++)
                 {
@@ -432,7 +431,7 @@ namespace LanroVel.Utils
                                         // This is a reference comparison. It passes only if no
                                         // sensor-1 alarm font has been chosen, so a sensor-1 alarm
                                         // is never replaced by a sensor-2 one.
-                                        if ((object)font == (object)fontNormal)
+                                        if (font == fontNormal)
                                         {
                                             if ((float)loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Value2"] > loggerPar.UpperLimitHumiValue[0])
                                             {
@@ -462,16 +461,15 @@ namespace LanroVel.Utils
                             }
                             if (!(loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Value1"] is DBNull) && (float)loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Value1"] == -1002f)
                             {
-                                string.Concat("  ", T._("低电压"));
                                 font = new Font(font) { Color = BaseColor.Red };
                             }
 
-                            // The time cell is right-aligned (2) and only draws the group's left
+                            // The time cell is right-aligned and only draws the group's left
                             // border. Row 0 adds the top edge and row 99 adds the bottom edge: 5
                             // is left+top, 6 is left+bottom.
                             cell = new PdfPCell(new Paragraph(Convert.ToDateTime(loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Time"]).ToString("yyyy/MM/dd HH:mm:ss"), font));
                             cell.Padding = 0.5F;
-                            cell.HorizontalAlignment = 2;
+                            cell.HorizontalAlignment = Element.ALIGN_RIGHT;
                             cell.FixedHeight = 7.7F;
                             if (j == 0)
                             {
@@ -479,7 +477,7 @@ namespace LanroVel.Utils
                             }
                             else
                             {
-                                if (j == (99))
+                                if (j == lastRow)
                                 {
                                     cell.Border = 6; //下左
                                 }
@@ -498,11 +496,11 @@ namespace LanroVel.Utils
                             {
                                 cell = new PdfPCell(new Paragraph("   " + T._("暂停"), font));
                             }
-                            else if (!(loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Value1"] is DBNull) && (float)loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Value1"] == (-1001f))
+                            else if (!(loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Value1"] is DBNull) && (float)loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Value1"] == -1001f)
                             {
                                 cell = new PdfPCell(new Paragraph("   " + T._("USB"), font));
                             }
-                            else if (loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Value1"] is DBNull || (float)loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Value1"] == (Default.ErrorValueSoftware))
+                            else if (loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Value1"] is DBNull || (float)loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Value1"] == Default.ErrorValueSoftware)
                             {
                                 if (T.CurrLang == "zh")
                                 {
@@ -513,7 +511,7 @@ namespace LanroVel.Utils
                                     cell = new PdfPCell(new Paragraph("     " + T._("NC"), font));
                                 }
                             }
-                            else if ((float)loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Value1"] == (-1002f))
+                            else if ((float)loggerPar.RecordDT.Rows[((blockStart + j) + (rowsPerGroup * (k - 1)))]["Value1"] == -1002f)
                             {
                                 cell = new PdfPCell(new Paragraph("    " + T._("低电压"), font));
                             }
@@ -556,7 +554,7 @@ namespace LanroVel.Utils
                                 }
                                 else
                                 {
-                                    if (j == (99))
+                                    if (j == lastRow)
                                     {
                                         cell.Border = 10;
                                     }
@@ -575,7 +573,7 @@ namespace LanroVel.Utils
                                 }
                                 else
                                 {
-                                    if (j == (99))
+                                    if (j == lastRow)
                                     {
                                         cell.Border = 2;
                                     }
@@ -588,7 +586,7 @@ namespace LanroVel.Utils
 
                             }
                             cell.Padding = 0.5F;
-                            cell.HorizontalAlignment = 0;
+                            cell.HorizontalAlignment = Element.ALIGN_LEFT;
                             cell.FixedHeight = 7.7F;
                             table.AddCell(cell);
                             // Sensor-2 cell for the three-column layout. It is filled only when
@@ -646,7 +644,7 @@ namespace LanroVel.Utils
                                 }
                                 else
                                 {
-                                    if (j == (99))
+                                    if (j == lastRow)
                                     {
                                         cell.Border = 10;
                                     }
@@ -681,7 +679,7 @@ namespace LanroVel.Utils
                                 }
                                 else
                                 {
-                                    if (j == (99))
+                                    if (j == lastRow)
                                     {
                                         cell.Border = 10;
                                     }
@@ -723,7 +721,7 @@ namespace LanroVel.Utils
                                 }
                                 else
                                 {
-                                    if (j == (99))
+                                    if (j == lastRow)
                                     {
                                         cell.Border = 2;
                                     }
@@ -755,7 +753,7 @@ namespace LanroVel.Utils
                                 }
                                 else
                                 {
-                                    if (j == (99))
+                                    if (j == lastRow)
                                     {
                                         cell.Border = 10;
                                     }
@@ -803,7 +801,7 @@ namespace LanroVel.Utils
                                 }
                                 else
                                 {
-                                    if (j == (99))
+                                    if (j == lastRow)
                                     {
                                         if (n == 0)
                                         {
@@ -847,9 +845,6 @@ namespace LanroVel.Utils
                                 }
                                 table.AddCell(cell);
                             }
-                            // The continue has no further effect, since nothing follows within the
-                            // k loop body.
-                            continue;
                         }
                     }
                 }
