@@ -1,20 +1,9 @@
 using System;
 using System.Data;
-using System.Data.SQLite;
-using System.Linq;
 using System.Text;
-using System.Windows.Forms;
 using LanroVel.Consts;
 using LanroVel.Models;
-using LanroVel.Utils;
-using iTextSharp.text;
-using iTextSharp.text.pdf;
-using MarkControl;
-using NLog;
 using NPOI.HSSF.UserModel;
-using NPOI.SS.UserModel;
-using Font = iTextSharp.text.Font;
-using Point = System.Drawing.Point;
 
 namespace LanroVel.Utils
 {

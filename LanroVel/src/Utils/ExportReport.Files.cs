@@ -11,7 +11,6 @@ using iTextSharp.text.pdf;
 using NPOI.HSSF.UserModel;
 using NPOI.HSSF.Util;
 using NPOI.SS.UserModel;
-using Font = iTextSharp.text.Font;
 
 namespace LanroVel.Utils
 {

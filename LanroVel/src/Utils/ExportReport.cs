@@ -3,7 +3,6 @@ namespace LanroVel.Utils
     using iTextSharp.text;
     using iTextSharp.text.pdf;
     using NPOI.HSSF.UserModel;
-    using NPOI.HSSF.Util;
     using System;
     using System.Collections.Generic;
     using LanroVel.Consts;

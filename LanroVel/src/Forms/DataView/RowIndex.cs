@@ -1,5 +1,3 @@
-using System;
-
 namespace LanroVel.Forms.DataView
 {
     /// <summary>
