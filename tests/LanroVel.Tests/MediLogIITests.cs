@@ -8,7 +8,7 @@ using Xunit;
 
 namespace LanroVel.Tests
 {
-    // J3: the Medi-Log II settings dialog, under Xvfb
+    // The Medi-Log II settings dialog, under Xvfb
     public class MediLogIITests
     {
         private static T Control<T>(Form dialog, string name)

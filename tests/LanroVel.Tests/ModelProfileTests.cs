@@ -3,7 +3,7 @@ using Xunit;
 
 namespace LanroVel.Tests
 {
-    // J2: the profile that ModelValue sets
+    // The profile that ModelValue sets
     public class ModelProfileTests
     {
         [Fact]

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace LanroVel.Tests
 {
-    // J9: per-user settings, under Mono's registry
+    // Per-user settings, under Mono's registry
     public class RegistryProviderTests
     {
         private readonly string root = "LorriZaTest" + Guid.NewGuid().ToString("N");

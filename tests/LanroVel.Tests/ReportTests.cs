@@ -16,7 +16,7 @@ using Xunit;
 
 namespace LanroVel.Tests
 {
-    // J5 to J8: the reports that the start writes
+    // The reports that the start writes
     public class ReportTests
     {
         internal static HSSFWorkbook Workbook(string path)
@@ -161,7 +161,7 @@ namespace LanroVel.Tests
         }
     }
 
-    // J8: signatures and audit entries, with the FDA setting that the start reads from the registry
+    // Signatures and audit entries, with the FDA setting that the start reads from the registry
     public class SignatureTests : IDisposable
     {
         private readonly string setting = RegistryProvider.GetValue("LanroVel", "EnableFDAModule");

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace LanroVel.Tests
 {
-    // J4: the settings rules of COMParameters
+    // The settings rules of COMParameters
     public class SettingsRulesTests
     {
         private static void RoundTrips(List<string> texts, Action<string> set, Func<string> get)

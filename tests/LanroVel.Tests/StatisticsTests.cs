@@ -3,7 +3,7 @@ using Xunit;
 
 namespace LanroVel.Tests
 {
-    // J1: COMParameters.CalculateParameters
+    // COMParameters.CalculateParameters
     public class StatisticsTests
     {
         [Fact]
