@@ -1,9 +1,9 @@
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using LanroVel.Forms.MarkControl;
 using LanroVel.Forms.Setting.COM;
 using LanroVel.Models;
-using MarkControl;
 using Xunit;
 
 namespace LanroVel.Tests

@@ -656,41 +656,40 @@ namespace LanroVel.Utils
                 // Time is printed with its default ToString, not with DateTimeFormat as in the
                 // Excel export.
                 sbTextContent.Append(dataRow[Consts.HeadData.Time.ToString()].ToString().PadLeft(30, ' '));
-                string dataValue1 = string.Empty;
+                string dataValue = string.Empty;
                 // A DBNull, error or USB (-1001) value prints "NC". A -1002 value is printed as a
                 // rounded number here.
                 if (dataRow[Consts.HeadData.Value1.ToString()] is DBNull)
                 {
-                    dataValue1 = T._("NC");
+                    dataValue = T._("NC");
                 }
                 else if ((float)dataRow[Consts.HeadData.Value1.ToString()] == Consts.Default.ErrorValueSoftware ||
                     (float)dataRow[Consts.HeadData.Value1.ToString()] == -1001)
                 {
-                    dataValue1 = T._("NC");
+                    dataValue = T._("NC");
                 }
                 else
                 {
-                    dataValue1 = Math.Round(Convert.ToSingle(dataRow[Consts.HeadData.Value1.ToString()]), 1).ToString();
+                    dataValue = Math.Round(Convert.ToSingle(dataRow[Consts.HeadData.Value1.ToString()]), 1).ToString();
                 }
-                sbTextContent.Append(dataValue1.PadLeft(10, ' '));
+                sbTextContent.Append(dataValue.PadLeft(10, ' '));
                 if (loggerPar.Sensor2AlarmAviable)
                 {
                     if (loggerPar.ModelValue != 53256 || loggerPar.SensorTypeTempDesc != T._("内置"))
                     {
-                        // dataValue1 is reused for the humidity text.
                         if (dataRow["Value2"] is DBNull)
                         {
-                            dataValue1 = T._("NC");
+                            dataValue = T._("NC");
                         }
                         else if ((float)dataRow["Value2"] == Consts.Default.ErrorValueSoftware || (float)dataRow["Value2"] == -1001)
                         {
-                            dataValue1 = T._("NC");
+                            dataValue = T._("NC");
                         }
                         else
                         {
-                            dataValue1 = Math.Round(Convert.ToSingle(dataRow["Value2"]), 1).ToString();
+                            dataValue = Math.Round(Convert.ToSingle(dataRow["Value2"]), 1).ToString();
                         }
-                        sbTextContent.Append(dataValue1.PadLeft(17, ' '));
+                        sbTextContent.Append(dataValue.PadLeft(17, ' '));
                     }
                 }
                 sbTextContent.Append("\r\n");

@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-namespace MarkControl
+namespace LanroVel.Forms.MarkControl
 {
     /// <summary>A caption above an input box.</summary>
     public class LabelControl<TBox> : UserControl where TBox : Control, new()

@@ -1,6 +1,6 @@
 using LanroVel.Consts;
+using LanroVel.Forms.MarkControl;
 using LanroVel.Models;
-using MarkControl;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
