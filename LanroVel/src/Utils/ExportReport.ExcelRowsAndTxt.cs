@@ -124,12 +124,12 @@ namespace LanroVel.Utils
                 cellStyle = cellStyleMark;
                 dateStyle = dateStyleMark;
             }
-            var hssfcell = (HSSFCell)hssfrow.CreateCell(excelColumnIndex);
-            hssfcell.SetCellValue(row[HeadData.Id.ToString()].ToString());
-            hssfcell.CellStyle = cellStyle;
+            var idCell = (HSSFCell)hssfrow.CreateCell(excelColumnIndex);
+            idCell.SetCellValue(row[HeadData.Id.ToString()].ToString());
+            idCell.CellStyle = cellStyle;
             excelColumnIndex += 1;
 
-            var hssfcell2 = (HSSFCell)hssfrow.CreateCell(excelColumnIndex);
+            var timeCell = (HSSFCell)hssfrow.CreateCell(excelColumnIndex);
             string date;
             // A DBNull Value1 also prints "低电压" in the Time column. In that case its value cell is
             // left empty.
@@ -145,57 +145,57 @@ namespace LanroVel.Utils
             {
                 date = Convert.ToDateTime(row[HeadData.Time.ToString()]).ToString(Consts.Default.DateTimeFormat);
             }
-            hssfcell2.SetCellValue(date);
-            hssfcell2.CellStyle = dateStyle;
+            timeCell.SetCellValue(date);
+            timeCell.CellStyle = dateStyle;
 
             // Pause is tested before any Value1 comparison. Because of this, a paused row with a
             // DBNull Value1 still gets its "暂停" cell.
             if ((bool)row[HeadData.Pause.ToString()])
             {
                 excelColumnIndex += 1;
-                var hssfcell3 = (HSSFCell)hssfrow.CreateCell(excelColumnIndex);
-                hssfcell3.SetCellValue(T._("暂停"));
-                hssfcell3.CellStyle = cellStyle;
+                var value1Cell = (HSSFCell)hssfrow.CreateCell(excelColumnIndex);
+                value1Cell.SetCellValue(T._("暂停"));
+                value1Cell.CellStyle = cellStyle;
             }
             else if (!(sensor1Value is DBNull))
             {
                 if ((float)row[HeadData.Value1.ToString()] == -1001)
                 {
                     excelColumnIndex += 1;
-                    var hssfcell3 = (HSSFCell)hssfrow.CreateCell(excelColumnIndex);
-                    hssfcell3.SetCellValue(T._("USB"));
-                    hssfcell3.CellStyle = cellStyle;
+                    var value1Cell = (HSSFCell)hssfrow.CreateCell(excelColumnIndex);
+                    value1Cell.SetCellValue(T._("USB"));
+                    value1Cell.CellStyle = cellStyle;
                 }
                 else if ((float)row[HeadData.Value1.ToString()] == Consts.Default.ErrorValueSoftware)
                 {
                     excelColumnIndex += 1;
-                    var hssfcell3 = (HSSFCell)hssfrow.CreateCell(excelColumnIndex);
-                    hssfcell3.SetCellValue(T._("NC"));
-                    hssfcell3.CellStyle = cellStyle;
+                    var value1Cell = (HSSFCell)hssfrow.CreateCell(excelColumnIndex);
+                    value1Cell.SetCellValue(T._("NC"));
+                    value1Cell.CellStyle = cellStyle;
                 }
                 else if ((float)row[HeadData.Value1.ToString()] == -1002)
                 {
                     excelColumnIndex += 1;
-                    var hssfcell3 = (HSSFCell)hssfrow.CreateCell(excelColumnIndex);
-                    hssfcell3.SetCellValue(string.Empty);
-                    hssfcell3.CellStyle = cellStyle;
+                    var value1Cell = (HSSFCell)hssfrow.CreateCell(excelColumnIndex);
+                    value1Cell.SetCellValue(string.Empty);
+                    value1Cell.CellStyle = cellStyle;
                 }
                 else
                 {
                     excelColumnIndex += 1;
-                    var hssfcell3 = (HSSFCell)hssfrow.CreateCell(excelColumnIndex);
+                    var value1Cell = (HSSFCell)hssfrow.CreateCell(excelColumnIndex);
                     // The float is rounded to one decimal before it is stored as a number. For
                     // example, 23.46 becomes 23.5.
-                    hssfcell3.SetCellValue(Math.Round(Convert.ToSingle(row[HeadData.Value1.ToString()]), 1));
-                    hssfcell3.CellStyle = cellStyle;
+                    value1Cell.SetCellValue(Math.Round(Convert.ToSingle(row[HeadData.Value1.ToString()]), 1));
+                    value1Cell.CellStyle = cellStyle;
                 }
             }
             else
             {
                 excelColumnIndex += 1;
-                var hssfcell3 = (HSSFCell)hssfrow.CreateCell(excelColumnIndex);
-                hssfcell3.SetCellValue(string.Empty);
-                hssfcell3.CellStyle = cellStyle;
+                var value1Cell = (HSSFCell)hssfrow.CreateCell(excelColumnIndex);
+                value1Cell.SetCellValue(string.Empty);
+                value1Cell.CellStyle = cellStyle;
             }
 
             if (loggerPar.Sensor2AlarmAviable) //  有湿度
@@ -203,22 +203,22 @@ namespace LanroVel.Utils
                 if (loggerPar.ModelValue != 53256 || loggerPar.SensorTypeTempDesc != T._("内置"))
                 {
                     excelColumnIndex += 1;
-                    var hssfcell3 = (HSSFCell)hssfrow.CreateCell(excelColumnIndex);
+                    var value2Cell = (HSSFCell)hssfrow.CreateCell(excelColumnIndex);
                     // 判断传感器1是否异常
                     if ((bool)row[HeadData.Pause.ToString()])
                     {
-                        hssfcell3.SetCellValue(T._("暂停"));
-                        hssfcell3.CellStyle = cellStyle;
+                        value2Cell.SetCellValue(T._("暂停"));
+                        value2Cell.CellStyle = cellStyle;
                     }
                     else if (!(sensor1Value is DBNull) && (float)row[HeadData.Value1.ToString()] == -1001)
                     {
-                        hssfcell3.SetCellValue(T._("USB"));
-                        hssfcell3.CellStyle = cellStyle;
+                        value2Cell.SetCellValue(T._("USB"));
+                        value2Cell.CellStyle = cellStyle;
                     }
                     else if (!(sensor1Value is DBNull) && (float)row[HeadData.Value1.ToString()] == Consts.Default.ErrorValueSoftware)
                     {
-                        hssfcell3.SetCellValue(T._("NC"));
-                        hssfcell3.CellStyle = cellStyle;
+                        value2Cell.SetCellValue(T._("NC"));
+                        value2Cell.CellStyle = cellStyle;
                     }
                     else
                     {
@@ -226,13 +226,13 @@ namespace LanroVel.Utils
                         // instead of aborting the row.
                         try
                         {
-                            hssfcell3.SetCellValue(Math.Round(Convert.ToSingle(row[HeadData.Value2.ToString()]), 1));
-                            hssfcell3.CellStyle = cellStyle;
+                            value2Cell.SetCellValue(Math.Round(Convert.ToSingle(row[HeadData.Value2.ToString()]), 1));
+                            value2Cell.CellStyle = cellStyle;
                         }
                         catch (Exception)
                         {
-                            hssfcell3.SetCellValue(T._("NC"));
-                            hssfcell3.CellStyle = cellStyle;
+                            value2Cell.SetCellValue(T._("NC"));
+                            value2Cell.CellStyle = cellStyle;
                         }
                     }
                 }
@@ -240,18 +240,18 @@ namespace LanroVel.Utils
             if (loggerPar.IlluminationAviable)
             {
                 excelColumnIndex += 1;
-                var hssfcell4 = (HSSFCell)hssfrow.CreateCell(excelColumnIndex);
+                var illuminationCell = (HSSFCell)hssfrow.CreateCell(excelColumnIndex);
                 // The illumination cell gets the symbol only when the field equals the string "1".
                 // Any other type or value, including the number 1, leaves the cell empty.
                 if (row["Illumination"].Equals("1"))
                 {
-                    hssfcell4.SetCellValue(Default.illuminationSymbol);
-                    hssfcell4.CellStyle = cellStyle;
+                    illuminationCell.SetCellValue(Default.illuminationSymbol);
+                    illuminationCell.CellStyle = cellStyle;
                 }
                 else
                 {
-                    hssfcell4.SetCellValue(string.Empty);
-                    hssfcell4.CellStyle = cellStyle;
+                    illuminationCell.SetCellValue(string.Empty);
+                    illuminationCell.CellStyle = cellStyle;
                 }
             }
             return hssfrow;
